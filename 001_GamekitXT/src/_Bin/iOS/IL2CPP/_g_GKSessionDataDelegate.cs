@@ -5,13 +5,6 @@ using System.Runtime.InteropServices;
 using TELREVIK.iOS.Native.Internals;
 using TELREVIK.iOS.Native.Foundation;
 using TELREVIK.iOS.Native.UIKit;
-using TELREVIK.iOS.Native.AddressBook;
-using TELREVIK.iOS.Native.CoreAnimation;
-using TELREVIK.iOS.Native.CoreAudio;
-using TELREVIK.iOS.Native.EventKit;
-using TELREVIK.iOS.Native.EventKitUI;
-using TELREVIK.iOS.Native.AssetsLibrary;
-using TELREVIK.iOS.Native.CoreLocation;
 
 namespace TELREVIK.iOS.Native.GameKit
 {

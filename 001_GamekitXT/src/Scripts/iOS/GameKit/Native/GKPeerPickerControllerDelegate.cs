@@ -5,7 +5,6 @@ namespace TELREVIK.iOS.Native.GameKit {
 	using TELREVIK.iOS.Native.Internals;
 	using TELREVIK.iOS.Native.Foundation;
 	using TELREVIK.iOS.Native.UIKit;
-	using TELREVIK.iOS.Native.Plist;
 
 	/// <summary>
 	/// Represents an GKPeerPickerControllerDelegate object.
