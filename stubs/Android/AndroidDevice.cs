@@ -1,0 +1,76 @@
+// Stand-in for the Android device the game runs on: registers the Java class stand-ins with the Unity
+// stand-in (AndroidDevice.Register) and holds the device's settings that tests change
+// (the installed package name and which store installed which package), plus Reset for tests.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class AndroidDevice
+{
+    public const string UnityPlayerClass = "com.unity3d.player.UnityPlayer";
+    public const string PBAndroidUtilsClass = "com.valranix.unity.PBAndroidUtils";
+    public const string AmazonAdPluginClass = "com.valranix.unity.AmazonAdPlugin";
+
+    /// <summary>Package name of the Amazon Appstore (its installs report this installer).</summary>
+    public const string AmazonAppstore = "com.amazon.venezia";
+    /// <summary>Package name of Google Play (its installs report this installer).</summary>
+    public const string GooglePlay = "com.android.vending";
+
+    const string DefaultPackage = "com.valranix.wordgames1.wordsearch";
+
+    /// <summary>The package the game is installed under (what PBgetPackageName answers).</summary>
+    public static string PackageName = DefaultPackage;
+
+    static readonly Dictionary<string, string> s_installers = new Dictionary<string, string>(StringComparer.Ordinal);
+
+    static AndroidDevice()
+    {
+        ResetSettings();
+    }
+
+    /// <summary>Registers the Java class stand-ins with the Unity stand-in under their Java names.</summary>
+    public static void Register()
+    {
+        UnityHost.RegisterJavaClass(UnityPlayerClass, typeof(AndroidJava.UnityPlayer));
+        UnityHost.RegisterJavaClass(PBAndroidUtilsClass, typeof(AndroidJava.PBAndroidUtils));
+        UnityHost.RegisterJavaClass(AmazonAdPluginClass, typeof(AndroidJava.AmazonAdPlugin));
+    }
+
+    /// <summary>
+    /// Device setting: the store that installed a package (null: the package is not installed).
+    /// By default the game's package was installed by the Amazon Appstore.
+    /// </summary>
+    public static void SetInstaller(string packageName, string installerPackage)
+    {
+        if (installerPackage == null) s_installers.Remove(packageName);
+        else s_installers[packageName] = installerPackage;
+    }
+
+    /// <summary>The store that installed the package, or null when it is not installed.</summary>
+    public static string InstallerOf(string packageName)
+    {
+        string installer;
+        return packageName != null && s_installers.TryGetValue(packageName, out installer) ? installer : null;
+    }
+
+    /// <summary>
+    /// Back to a fresh device: default settings, nothing paid in the Amazon store, no ads, ads fill,
+    /// the Java plugins' state cleared, the plugins' event subscribers dropped. Call it with
+    /// UnityHost.Reset(), before the game starts.
+    /// </summary>
+    public static void Reset()
+    {
+        ResetSettings();
+        AmazonIAP.ResetForTest();
+        ADBannerView.ResetForTest();
+        AndroidJava.PBAndroidUtils.Reset();
+        AndroidJava.AmazonAdPlugin.Reset();
+    }
+
+    static void ResetSettings()
+    {
+        PackageName = DefaultPackage;
+        s_installers.Clear();
+        s_installers[DefaultPackage] = AmazonAppstore;
+    }
+}
