@@ -89,6 +89,7 @@ namespace UnityEngine
 
     public class Material : Object
     {
+        public Color color { get; set; } = Color.white;
         public Material() { name = "Default-Material"; }
     }
 

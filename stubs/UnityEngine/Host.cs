@@ -478,7 +478,7 @@ namespace UnityEngine
         static int s_building;
         internal static bool Building { get { return s_building > 0; } }
 
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original)
         {
             if (!Object.IsAlive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcRoot = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
@@ -494,8 +494,8 @@ namespace UnityEngine
                     if (kv.Key is Component && !(kv.Key is Transform)) CopyFields(kv.Key, kv.Value, map);
                 root.name = srcRoot.name + "(Clone)";
                 Transform st = srcRoot.transform;
-                root.transform.localPosition = position ?? st.position;
-                root.transform.localRotation = rotation ?? st.rotation;
+                root.transform.localPosition = st.position;
+                root.transform.localRotation = st.rotation;
                 root.transform.localScale = st.localScale;
             }
             finally { s_building--; }

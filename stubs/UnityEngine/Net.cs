@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using System.Text;
@@ -11,7 +10,7 @@ using System.Threading.Tasks;
 namespace UnityEngine
 {
     /// <summary>An HTTP request that runs in the background; a coroutine yielding it resumes when it is done.</summary>
-    public sealed class WWW : IDisposable
+    public sealed class WWW
     {
         static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly Task m_task;
@@ -20,7 +19,6 @@ namespace UnityEngine
         string m_error;
 
         public WWW(string url) : this(url, null, null) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
         public WWW(string url, byte[] postData, Hashtable headers)
         {
             this.url = url;
@@ -56,8 +54,6 @@ namespace UnityEngine
                 using (HttpResponseMessage resp = await s_client.SendAsync(req).ConfigureAwait(false))
                 {
                     m_bytes = await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                    responseHeaders = resp.Headers.Concat(resp.Content.Headers)
-                        .ToDictionary(h => h.Key.ToUpperInvariant(), h => string.Join(", ", h.Value));
                     if (!resp.IsSuccessStatusCode) m_error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
                 }
             }
@@ -70,38 +66,27 @@ namespace UnityEngine
 
         internal void Wait(int milliseconds) { try { m_task.Wait(milliseconds); } catch (AggregateException) { } }
 
-        public string url { get; private set; }
+        internal string url { get; private set; }
         public bool isDone { get { return m_done; } }
         /// <summary>Null on success, else "404 Not Found" or the connection error.</summary>
         public string error { get { return m_done ? m_error : null; } }
         public byte[] bytes { get { return m_done ? m_bytes : new byte[0]; } }
         public string text { get { return m_done ? Encoding.UTF8.GetString(m_bytes) : ""; } }
-        public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
-        public void Dispose() { }
     }
 
-    /// <summary>A Java object: wraps the C# object that stands in for it; Call/Get reach its public members by reflection.</summary>
-    public class AndroidJavaObject : IDisposable
+    /// <summary>A Java object: wraps the C# object (or type) that stands in for it; passed to a stand-in method, it arrives as that C# object.</summary>
+    public class AndroidJavaObject
     {
         internal readonly Type m_type;
         internal readonly object m_instance;
 
         internal AndroidJavaObject(Type type, object instance) { m_type = type; m_instance = instance; }
 
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            m_type = Lookup(className);
-            m_instance = Activator.CreateInstance(m_type, args == null ? new object[0] : args.Select(Unwrap).ToArray());
-        }
-
         internal static AndroidJavaObject Wrap(object value)
         {
             if (value == null || value is AndroidJavaObject) return (AndroidJavaObject)value;
             return new AndroidJavaObject(value.GetType(), value);
         }
-
-        /// <summary>The C# object behind this Java object.</summary>
-        public object Instance { get { return m_instance; } }
 
         internal static Type Lookup(string className)
         {
@@ -110,7 +95,6 @@ namespace UnityEngine
             return t;
         }
 
-        static object Unwrap(object a) { return a is AndroidJavaObject ? ((AndroidJavaObject)a).m_instance : a; }
 
         protected object Invoke(bool isStatic, string methodName, object[] args)
         {
@@ -171,13 +155,9 @@ namespace UnityEngine
             return (T)Convert.ChangeType(r, typeof(T));
         }
 
-        public void Call(string methodName, params object[] args) { Invoke(false, methodName, args); }
-        public T Call<T>(string methodName, params object[] args) { return Result<T>(Invoke(false, methodName, args)); }
-        public T Get<T>(string fieldName) { return Result<T>(ReadField(false, fieldName)); }
         public void CallStatic(string methodName, params object[] args) { Invoke(true, methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return Result<T>(Invoke(true, methodName, args)); }
         public T GetStatic<T>(string fieldName) { return Result<T>(ReadField(true, fieldName)); }
-        public void Dispose() { }
     }
 
     /// <summary>A Java class: CallStatic/GetStatic reach the public static members of the type registered under that name.</summary>
