@@ -77,14 +77,44 @@ namespace TELREVIK.Stubs.iOS {
 				c.Reply["categories"] = c.Reply["titles"] = LeaderboardIds();
 				return null;
 			} },
-			{ "UP_GKLeaderboard_loadLeaderboardsWithCompletionHandler_", c => {
-				c.Reply["leaderboards"] = LeaderboardIds().Select(id => { var l = NewObject("GKLeaderboard"); l["identifier"] = l["category"] = l["title"] = id; return l; }).ToList();
+			{ "UP_GKLeaderboard_loadLeaderboardsWithCompletionHandler_", LoadLeaderboards },
+			{ "UP_GKLeaderboardSet_loadLeaderboardsWithCompletionHandler_", LoadLeaderboards }, // a set holds every leaderboard scored on
+			{ "UP_GKMatchmaker_findMatchForRequest_withCompletionHandler_", c => { // a match with the players the request invites
+				var m = NewObject("GKMatch");
+				m["playerIDs"] = (Find(c.Arg("request")) ?? m)["playersToInvite"] ?? "[]";
+				c.Reply["match"] = m;
+				return null;
+			} },
+			{ "UP_GKMatchmaker_findPlayersForHostedMatchRequest_withCompletionHandler_", c => {
+				c.Reply["playerIDs"] = Strings((Find(c.Arg("request")) ?? c.Self)["playersToInvite"]);
 				return null;
 			} },
 			{ "UP_GKMatch_sendData_toPlayers_withDataMode_error_", c => SendData(c, "match:didReceiveData:fromPlayer:", Strings(c.Arg("playerIDs"))) },
 			{ "UP_GKMatch_sendDataToAllPlayers_withDataMode_error_", c => SendData(c, "match:didReceiveData:fromPlayer:", Strings(c.Self["playerIDs"])) },
 			{ "UP_GKSession_sendData_toPeers_withDataMode_error_", c => SendData(c, "receiveData:fromPeer:inSession:context:", Strings(c.Arg("peers"))) },
 			{ "UP_GKSession_sendDataToAllPeers_withDataMode_error_", c => SendData(c, "receiveData:fromPeer:inSession:context:", new List<string>()) },
+			{ "UP_GKTurnBasedMatch_findMatchForRequest_withCompletionHandler_", c => { // an open match: the local player's turn, then the invitees'
+				var m = NewObject("GKTurnBasedMatch");
+				m["matchID"] = m.Uuid; m["status"] = "1"; // Open
+				var invited = Strings((Find(c.Arg("request")) ?? m)["playersToInvite"]);
+				var ps = new[] { LocalPlayerID }.Concat(invited.Count > 0 ? invited : new List<string> { RemotePlayerID })
+					.Select(id => { var p = NewObject("GKTurnBasedParticipant"); p["playerID"] = id; p["status"] = "4"; return p; }).ToList(); // Active
+				m["participants"] = (string)ArgValue(ps, "array");
+				m["currentParticipant"] = ps[0].Uuid;
+				c.Reply["match"] = m;
+				return null;
+			} },
+			{ "UP_GKTurnBasedMatch_loadMatchWithID_withCompletionHandler_", c => { c.Reply["match"] = TurnBasedMatches().FirstOrDefault(m => m["matchID"] == c.Arg("matchID")); return null; } },
+			{ "UP_GKTurnBasedMatch_loadMatchesWithCompletionHandler_", c => { c.Reply["matches"] = TurnBasedMatches(); return null; } },
+			{ "UP_GKTurnBasedMatch_sendExchangeToParticipants_data_localizableMessageKey_arguments_timeout_completionHandler_", c => {
+				var x = NewObject("GKTurnBasedExchange");
+				x["exchangeID"] = x.Uuid; x["status"] = "1"; // Active
+				x["recipients"] = c.Arg("participants"); x["data"] = c.Arg("data"); x["message"] = c.Arg("key");
+				x["sender"] = c.Self["currentParticipant"] ?? "";
+				c.Self["exchanges"] = c.Self["activeExchanges"] = (string)ArgValue(Refs(c.Self["exchanges"]).Concat(new[] { x }).ToList(), "array");
+				c.Reply["exchange"] = x;
+				return null;
+			} },
 			{ "UP_GKTurnBasedMatch_endTurnWithNextParticipant_matchData_completionHandler_", EndTurn },
 			{ "UP_GKTurnBasedMatch_endTurnWithNextParticipants_turnTimeout_matchData_completionHandler_", EndTurn },
 			{ "UP_GKVoiceChat_start", c => { c.Self["active"] = "true"; return null; } },
@@ -96,6 +126,8 @@ namespace TELREVIK.Stubs.iOS {
 			// CoreImage
 			{ "UP_CIImage_alloc_initWithCGImage_", ImageOfCGImage },
 			{ "UP_CIImage_alloc_initWithCGImage_options_", ImageOfCGImage },
+			{ "UP_CIImage_alloc_initWithCVPixelBuffer_", ImageOfCGImage }, // a pixel buffer the device made (camera, video) knows its size
+			{ "UP_CIImage_alloc_initWithCVPixelBuffer_options_", ImageOfCGImage },
 			{ "UP_CIImage_alloc_initWithTexture_size_flipped_colorSpace_", c => ImageWithExtent(Generic(c), SizeRect(c.Arg("size"))) },
 			{ "UP_CIImage_imageByCroppingToRect_", c => {
 				double[] a = RectOf(c.Self["extent"]), b = RectOf(c.Arg("r"));
@@ -136,6 +168,11 @@ namespace TELREVIK.Stubs.iOS {
 			return null;
 		}
 
+		static string LoadLeaderboards(NativeCall c) {
+			c.Reply["leaderboards"] = LeaderboardIds().Select(id => { var l = NewObject("GKLeaderboard"); l["identifier"] = l["category"] = l["title"] = id; return l; }).ToList();
+			return null;
+		}
+
 		static List<string> LeaderboardIds() {
 			return s_reportedScores.Select(u => Find(u)).Where(s => s != null)
 				.Select(s => s["leaderboardIdentifier"] ?? s["category"]).Where(id => !string.IsNullOrEmpty(id)).Distinct().ToList();
@@ -152,6 +189,13 @@ namespace TELREVIK.Stubs.iOS {
 			return "true";
 		}
 
+		/// <summary>The playerID of the device's own player (the first participant of the turn-based matches it finds).</summary>
+		public const string LocalPlayerID = "G:local";
+
+		static List<NativeObject> TurnBasedMatches() {
+			return s_objects.Values.Where(o => o.Class == "GKTurnBasedMatch" && o["matchID"] != null).ToList();
+		}
+
 		static string EndTurn(NativeCall c) {
 			Generic(c); // keeps matchData, nextParticipant(s), ...
 			c.Self["currentParticipant"] = c.Arg("nextParticipant") ?? Refs(c.Arg("nextParticipants")).Select(o => o.Uuid).FirstOrDefault() ?? "";
@@ -164,7 +208,7 @@ namespace TELREVIK.Stubs.iOS {
 		}
 
 		static string ImageOfCGImage(NativeCall c) {
-			var cg = Find(c.Arg("image"));
+			var cg = Find(c.Arg("image") ?? c.Arg("buffer"));
 			return ImageWithExtent(Generic(c), cg == null ? RectJson(0, 0, 0, 0) : SizeRect(cg["size"]));
 		}
 

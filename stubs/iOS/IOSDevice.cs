@@ -328,6 +328,7 @@ namespace TELREVIK.Stubs.iOS {
 
 		static List<KeyValuePair<NativeObject, string>> Handlers(NativeObject target, string method) {
 			string prop = method.Contains(":") ? "_" + method.Replace(':', '_') + "_handler" : method;
+			if (!method.Contains(":") && s_objects.Values.Any(o => o["_" + method + "_handler"] != null)) prop = "_" + method + "_handler"; // a no-argument selector (participantID)
 			Func<NativeObject, bool> has = o => !string.IsNullOrEmpty(o[prop]) && s_handlers.ContainsKey(o[prop]);
 			var hits = new List<NativeObject>();
 			if (target != null) {

@@ -103,7 +103,7 @@ namespace TELREVIK.iOS.Native.CoreImage
         // Static Methods
         public static CIColor FromColor32(UnityEngine.Color32 color)
         {
-            return CIColor.Color((float) color.r, (float) color.g, (float) color.b, (float) color.a);
+            return CIColor.Color(color.r / 255f, color.g / 255f, color.b / 255f, color.a / 255f);
         }
 
         public static bool InstancesRespondToSelector(string selectorName)
