@@ -34,9 +34,8 @@ namespace WordGames.Tests
             AndroidDevice.Reset();
             ResetGameStatics();
             UnityHost.PlayerPrefsPath = m_prefs;
-            Stats = StatsServer.Start(0);
+            Stats = Program.StartStats();
             Stats.Verbose = false;
-            UnityHost.WwwHostMap[StatsServer.HostName] = Stats.Address;
             UnityHost.SetPlatform(RuntimePlatform.Android);
             UnityHost.SetScreen(768, 1024);
             AndroidDevice.Register();
@@ -48,7 +47,7 @@ namespace WordGames.Tests
             List<Exception> thrown = UnityHost.Exceptions.ToList();
             UnityHost.Reset();
             Console.SetOut(m_console);
-            Stats.Stop();
+            Program.StopStats();
             if (File.Exists(m_prefs)) File.Delete(m_prefs);
             Assert.Empty(thrown);   // the game threw nothing in any frame
         }
