@@ -120,8 +120,13 @@ namespace TELREVIK.Stubs.iOS {
 			}
 		}
 
-		/// <summary>Answers one UP_* call (what lib__Internal.so forwards).</summary>
+		/// <summary>Answers one UP_* call (what lib__Internal.so forwards); on a platform other than the iPhone,
+		/// nothing, as an absent native library would.</summary>
 		public static string Handle(NativeCall call) {
+			if (Application.platform != RuntimePlatform.IPhonePlayer && call.Entry != "UP_CoreXT_isLicensed") { // the licence answer stays unlicensed
+				Console.Error.WriteLine("iOS device stand-in: there is no iOS device on this platform (" + Application.platform + "); " + call.Entry + " gets nothing");
+				return null;
+			}
 			lock (s_lock) {
 				Calls.Add(call.Entry);
 				DeviceTable.Entries.TryGetValue(call.Entry, out call.Info);
