@@ -22,9 +22,6 @@ namespace WordGames.Example
 
         static StatsServer s_stats;
 
-        /// <summary>The stats stand-in started by Start (null when not started).</summary>
-        public static StatsServer Stats { get { return s_stats; } }
-
         public static int Main(string[] args)
         {
             int width = 768, height = 1024;

@@ -1,6 +1,6 @@
 // Stand-in for the ad plugin's ADBannerView (banner and interstitial ads of an ad network).
-// A plain ad network: a banner, once created, requests an ad that loads on the next Unity frame
-// (onBannerWasLoaded) unless a test made the network fail (ADBannerView.FailForTest -> onBannerFailedToLoad);
+// A plain ad network that fills every request: a banner, once created, requests an ad that loads on the
+// next Unity frame (onBannerWasLoaded);
 // it has a height (adHeight), is shown or hidden by 'visible' and removed by RemoveAdBanner.
 // An interstitial is loaded in the background, is ready once loaded, and showInterstitial prints that it showed.
 // Like a real plugin, answers come back through UnitySendMessage to a hidden callback object.
@@ -18,7 +18,6 @@ public class ADBannerView
     /// <summary>Which network serves the banners: Amazon (true) or AdMob (false). Only reported.</summary>
     public static bool amazonAdsEnabled = false;
 
-    internal static string s_loadError;          // null: the network fills every request
     static readonly List<ADBannerView> s_banners = new List<ADBannerView>();
     static int s_nextId = 1;
     static bool s_interstitialReady;
@@ -29,7 +28,6 @@ public class ADBannerView
     readonly bool m_atTop;
     bool m_visible;
     bool m_removed;
-    bool m_loading;
 
     /// <summary>Creates a banner (at the top of the screen or the bottom) and requests an ad for it.</summary>
     public ADBannerView(bool positionAtTop)
@@ -113,25 +111,9 @@ public class ADBannerView
 
     // ------------------------------------------------------------ test hooks
 
-    /// <summary>
-    /// Test hook: with an error, the network stops filling: banner requests fail with it
-    /// (onBannerFailedToLoad(error) on the next frame) and a loaded banner loses its ad the same way.
-    /// With null it fills again: banners without an ad request one and load on the next frame.
-    /// </summary>
-    public static void FailForTest(string error)
-    {
-        s_loadError = error;
-        foreach (ADBannerView b in s_banners.ToArray())
-        {
-            if (error != null && (b.loaded || b.m_loading)) b.Request();
-            else if (error == null && !b.loaded) b.Request();
-        }
-    }
-
-    /// <summary>Back to a fresh ad network: no banners, no interstitial, ads fill.</summary>
+    /// <summary>Back to a fresh ad network: no banners, no interstitial.</summary>
     public static void ResetForTest()
     {
-        s_loadError = null;
         s_banners.Clear();
         s_interstitialReady = false;
         s_interstitialLoading = false;
@@ -147,9 +129,7 @@ public class ADBannerView
     void Request()
     {
         ADBannerViewCallbacks.Ensure();
-        m_loading = true;
-        if (s_loadError != null) ADBannerViewCallbacks.Send("bannerFailed", m_id + ":" + s_loadError);
-        else ADBannerViewCallbacks.Send("bannerLoaded", m_id.ToString(CultureInfo.InvariantCulture));
+        ADBannerViewCallbacks.Send("bannerLoaded", m_id.ToString(CultureInfo.InvariantCulture));
     }
 
     static void LoadInterstitial()
@@ -163,7 +143,6 @@ public class ADBannerView
     internal static void CallbacksLost()
     {
         s_interstitialLoading = false;
-        foreach (ADBannerView b in s_banners) b.m_loading = false;
     }
 
     static ADBannerView Find(int id)
@@ -178,34 +157,9 @@ public class ADBannerView
         if (!int.TryParse(message, NumberStyles.Integer, CultureInfo.InvariantCulture, out id)) return;
         ADBannerView b = Find(id);
         if (b == null || b.m_removed) return;
-        b.m_loading = false;
-        if (s_loadError != null)
-        {
-            // the network stopped filling while this was on its way
-            DeliverFailed(b, s_loadError);
-            return;
-        }
         b.loaded = true;
         Debug.Log("[AdNetwork] banner " + id + " loaded an ad");
         if (onBannerWasLoaded != null) onBannerWasLoaded();
-    }
-
-    internal static void DeliverFailed(string message)
-    {
-        int colon = message.IndexOf(':');
-        int id;
-        if (colon < 0 || !int.TryParse(message.Substring(0, colon), NumberStyles.Integer, CultureInfo.InvariantCulture, out id)) return;
-        ADBannerView b = Find(id);
-        if (b == null || b.m_removed) return;
-        b.m_loading = false;
-        DeliverFailed(b, message.Substring(colon + 1));
-    }
-
-    static void DeliverFailed(ADBannerView b, string error)
-    {
-        b.loaded = false;
-        Debug.Log("[AdNetwork] banner " + b.m_id + " failed to load: " + error);
-        if (onBannerFailedToLoad != null) onBannerFailedToLoad(error);
     }
 
     internal static void DeliverInterstitialLoaded()
@@ -241,6 +195,5 @@ public class ADBannerViewCallbacks : MonoBehaviour
     }
 
     public void bannerLoaded(string message) { ADBannerView.DeliverLoaded(message); }
-    public void bannerFailed(string message) { ADBannerView.DeliverFailed(message); }
     public void interstitialLoaded(string message) { ADBannerView.DeliverInterstitialLoaded(); }
 }

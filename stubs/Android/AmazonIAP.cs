@@ -45,13 +45,10 @@ public static class AmazonIAP
 {
     /// <summary>Name of the object the Java side sends its answers to (the AmazonIAPManager).</summary>
     public const string ManagerObjectName = "AmazonIAPManager";
-    /// <summary>Price of a SKU that has none set with SetPriceForTest.</summary>
+    /// <summary>Price of every SKU.</summary>
     public const string DefaultPrice = "$0.99";
-    /// <summary>The Amazon user id the store answers with.</summary>
-    public static string userIdForTest = "amzn1.account.STANDINUSER";
 
     static readonly HashSet<string> s_paid = new HashSet<string>();
-    static readonly Dictionary<string, string> s_prices = new Dictionary<string, string>();
     static readonly Dictionary<string, AmazonReceipt> s_receipts = new Dictionary<string, AmazonReceipt>();
     internal static bool s_sdkStarted;
     static int s_nextToken = 1;
@@ -60,34 +57,19 @@ public static class AmazonIAP
 
     // ------------------------------------------------------------ test hooks
 
-    /// <summary>Test hook: from now on a purchase of this SKU is paid (and it shows in purchase updates).</summary>
+    /// <summary>Test hook: from now on a purchase of this SKU is paid.</summary>
     public static void MarkPaidForTest(string sku)
     {
         s_paid.Add(sku);
     }
 
-    /// <summary>Test hook: the SKU is no longer paid (a purchase of it fails again).</summary>
-    public static void UnmarkPaidForTest(string sku)
-    {
-        s_paid.Remove(sku);
-        s_receipts.Remove(sku);
-    }
-
-    /// <summary>Test hook: the price the catalog gives a SKU.</summary>
-    public static void SetPriceForTest(string sku, string price)
-    {
-        s_prices[sku] = price;
-    }
-
-    /// <summary>Back to a fresh store: nothing paid, default prices, SDK not started.</summary>
+    /// <summary>Back to a fresh store: nothing paid, SDK not started.</summary>
     public static void ResetForTest()
     {
         s_paid.Clear();
-        s_prices.Clear();
         s_receipts.Clear();
         s_sdkStarted = false;
         s_nextToken = 1;
-        userIdForTest = "amzn1.account.STANDINUSER";
         AmazonIAPManager.ClearEvents();
     }
 
@@ -127,25 +109,6 @@ public static class AmazonIAP
         }
     }
 
-    /// <summary>Asks for the purchases of this user; answers with purchaseUpdatesRequestSuccessfulEvent (paid SKUs only).</summary>
-    public static void initiatePurchaseUpdatesRequest()
-    {
-        StartSdk();
-        var receipts = new List<AmazonReceipt>();
-        var skus = new List<string>(s_paid);
-        skus.Sort(StringComparer.Ordinal);
-        foreach (string sku in skus) receipts.Add(ReceiptFor(sku));
-        Log("AmazonIAP (Java): purchase updates request, " + receipts.Count + " receipt(s)");
-        Send("purchaseUpdatesRequestSuccessful", JsonSerializer.Serialize(new PurchaseUpdatesAnswer { revokedSkus = new List<string>(), receipts = receipts }, Json));
-    }
-
-    /// <summary>Asks for the Amazon user id; answers with onGetUserIdResponseEvent.</summary>
-    public static void initiateGetUserIdRequest()
-    {
-        StartSdk();
-        Send("onGetUserIdResponse", userIdForTest);
-    }
-
     public static void Log(string message)
     {
         Debug.Log(message);
@@ -168,14 +131,12 @@ public static class AmazonIAP
 
     static AmazonItem ItemFor(string sku)
     {
-        string price;
-        if (!s_prices.TryGetValue(sku, out price)) price = DefaultPrice;
         string name = sku.Substring(sku.LastIndexOf('.') + 1);
         return new AmazonItem
         {
             sku = sku,
             type = "ENTITLED",
-            price = price,
+            price = DefaultPrice,
             title = name,
             description = name + " (" + sku + ")",
             smallIconUrl = string.Empty,

@@ -1,6 +1,6 @@
 // Stand-in for the Android device the game runs on: registers the Java class stand-ins with the Unity
-// stand-in (AndroidDevice.Register) and holds the device's settings that tests change
-// (the installed package name and which store installed which package), plus Reset for tests.
+// stand-in (AndroidDevice.Register) and holds the device's settings (the installed package name and
+// the store that installed it), plus Reset for tests.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,8 +13,6 @@ public static class AndroidDevice
 
     /// <summary>Package name of the Amazon Appstore (its installs report this installer).</summary>
     public const string AmazonAppstore = "com.amazon.venezia";
-    /// <summary>Package name of Google Play (its installs report this installer).</summary>
-    public const string GooglePlay = "com.android.vending";
 
     const string DefaultPackage = "com.valranix.wordgames1.wordsearch";
 
@@ -34,16 +32,6 @@ public static class AndroidDevice
         UnityHost.RegisterJavaClass(UnityPlayerClass, typeof(AndroidJava.UnityPlayer));
         UnityHost.RegisterJavaClass(PBAndroidUtilsClass, typeof(AndroidJava.PBAndroidUtils));
         UnityHost.RegisterJavaClass(AmazonAdPluginClass, typeof(AndroidJava.AmazonAdPlugin));
-    }
-
-    /// <summary>
-    /// Device setting: the store that installed a package (null: the package is not installed).
-    /// By default the game's package was installed by the Amazon Appstore.
-    /// </summary>
-    public static void SetInstaller(string packageName, string installerPackage)
-    {
-        if (installerPackage == null) s_installers.Remove(packageName);
-        else s_installers[packageName] = installerPackage;
     }
 
     /// <summary>The store that installed the package, or null when it is not installed.</summary>

@@ -77,8 +77,6 @@ namespace AndroidJava
 
         /// <summary>The object the callbacks (OnReceiveAd, OnFailedToReceiveAd) are sent to.</summary>
         public static string callbackHandlerName { get { return s_handler; } }
-        public static bool bannerCreated { get { return s_created; } }
-        public static bool bannerShown { get { return s_shown; } }
         public static string publisherId { get { return s_publisherId; } }
         public static int requestCount { get { return s_requests; } }
 
@@ -101,15 +99,13 @@ namespace AndroidJava
             Debug.Log("[Android] Amazon banner view re-created");
         }
 
-        /// <summary>Requests an ad: OnReceiveAd, or OnFailedToReceiveAd while ADBannerView.FailForTest is set.</summary>
+        /// <summary>Requests an ad: OnReceiveAd, or OnFailedToReceiveAd without a banner view.</summary>
         public static void requestBannerAd(bool isTesting)
         {
             s_requests++;
             if (string.IsNullOrEmpty(s_handler)) return;
             if (!s_created)
                 UnityHost.UnitySendMessage(s_handler, "OnFailedToReceiveAd", "REQUEST_ERROR: no banner view");
-            else if (ADBannerView.s_loadError != null)
-                UnityHost.UnitySendMessage(s_handler, "OnFailedToReceiveAd", ADBannerView.s_loadError);
             else
                 UnityHost.UnitySendMessage(s_handler, "OnReceiveAd", isTesting ? "test ad" : "ad");
         }

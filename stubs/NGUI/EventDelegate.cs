@@ -33,12 +33,6 @@ public class EventDelegate
     public MonoBehaviour target { get { return mTarget; } }
     public string methodName { get { return mMethodName; } }
 
-    /// <summary>Whether there is something to call.</summary>
-    public bool isValid
-    {
-        get { return mCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); }
-    }
-
     /// <summary>Calls the delegate; false when its target is gone or has no such method.</summary>
     public bool Execute()
     {

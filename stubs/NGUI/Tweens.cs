@@ -27,9 +27,6 @@ public abstract class UITweener : MonoBehaviour
     float mDelayLeft;
     float mFactor;
 
-    /// <summary>How far the tween is, 0..1 (before easing).</summary>
-    public float tweenFactor { get { return mFactor; } }
-
     /// <summary>Starts (or restarts) a tween of type T on the object.</summary>
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
@@ -114,29 +111,26 @@ public abstract class UITweener : MonoBehaviour
     }
 }
 
-public class TweenPosition : UITweener
+/// <summary>What TweenPosition and TweenScale share: a Vector3 value tweened from 'from' to 'to'.</summary>
+public abstract class TweenVector3<T> : UITweener where T : TweenVector3<T>
 {
     public Vector3 from;
     public Vector3 to;
 
-    /// <summary>The object's local position.</summary>
-    public Vector3 value
-    {
-        get { return transform.localPosition; }
-        set { transform.localPosition = value; }
-    }
+    /// <summary>The value the tween changes.</summary>
+    public abstract Vector3 value { get; set; }
 
     protected override void OnUpdate(float factor, bool isFinished)
     {
         value = from * (1f - factor) + to * factor;
     }
 
-    /// <summary>Moves the object from where it is to pos (local position) over duration seconds.</summary>
-    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
+    /// <summary>Takes the value from what it is to target over duration seconds.</summary>
+    public static T Begin(GameObject go, float duration, Vector3 target)
     {
-        TweenPosition comp = Begin<TweenPosition>(go, duration);
+        T comp = Begin<T>(go, duration);
         comp.from = comp.value;
-        comp.to = pos;
+        comp.to = target;
         if (duration <= 0f)
         {
             comp.Sample(1f, true);
@@ -146,35 +140,23 @@ public class TweenPosition : UITweener
     }
 }
 
-public class TweenScale : UITweener
+public class TweenPosition : TweenVector3<TweenPosition>
 {
-    public Vector3 from = Vector3.one;
-    public Vector3 to = Vector3.one;
+    /// <summary>The object's local position.</summary>
+    public override Vector3 value
+    {
+        get { return transform.localPosition; }
+        set { transform.localPosition = value; }
+    }
+}
 
+public class TweenScale : TweenVector3<TweenScale>
+{
     /// <summary>The object's local scale.</summary>
-    public Vector3 value
+    public override Vector3 value
     {
         get { return transform.localScale; }
         set { transform.localScale = value; }
-    }
-
-    protected override void OnUpdate(float factor, bool isFinished)
-    {
-        value = from * (1f - factor) + to * factor;
-    }
-
-    /// <summary>Scales the object from its scale to scale over duration seconds.</summary>
-    public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
-    {
-        TweenScale comp = Begin<TweenScale>(go, duration);
-        comp.from = comp.value;
-        comp.to = scale;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
     }
 }
 

@@ -11,9 +11,6 @@ public class UIRoot : MonoBehaviour
     /// <summary>The height the UI is laid out for (manualHeight, as with NGUI's FixedSize scaling).</summary>
     public int activeHeight { get { return manualHeight > 0 ? manualHeight : 720; } }
 
-    /// <summary>UI pixels per screen pixel.</summary>
-    public float pixelSizeAdjustment { get { return Screen.height > 0 ? (float)activeHeight / Screen.height : 1f; } }
-
     protected virtual void Start()
     {
         UpdateScale();

@@ -41,24 +41,11 @@ public class UIWidget : MonoBehaviour
         get { return mColor; }
         set { mColor = value; }
     }
-
-    /// <summary>The widget's rectangle in its own local space (centered on its position).</summary>
-    public Rect localRect
-    {
-        get { return new Rect(-mWidth * 0.5f, -mHeight * 0.5f, mWidth, mHeight); }
-    }
 }
 
 /// <summary>A widget that draws one sprite of an atlas.</summary>
 public class UISprite : UIWidget
 {
-    [SerializeField] string mSpriteName = string.Empty;
-
-    public string spriteName
-    {
-        get { return mSpriteName; }
-        set { mSpriteName = value ?? string.Empty; }
-    }
 }
 
 /// <summary>A widget that draws (a part of) a texture.</summary>
@@ -100,9 +87,6 @@ public class UILabel : UIWidget
     [SerializeField] string mText = string.Empty;
     [SerializeField] int mFontSize = 16;
     [SerializeField] Overflow mOverflow = Overflow.ResizeFreely;
-
-    string mProcessedText = string.Empty;
-    int mLineCount;
 
     public string text
     {
@@ -154,18 +138,6 @@ public class UILabel : UIWidget
         }
     }
 
-    /// <summary>The text as printed: wrapped into lines joined with '\n'.</summary>
-    public string processedText
-    {
-        get { ProcessText(); return mProcessedText; }
-    }
-
-    /// <summary>Number of printed lines.</summary>
-    public int lineCount
-    {
-        get { ProcessText(); return mLineCount; }
-    }
-
     /// <summary>Brings the printed text and the label's size up to date.</summary>
     public void UpdateNGUIText()
     {
@@ -196,14 +168,7 @@ public class UILabel : UIWidget
             lines = Wrap(mText, perLine);
             if (mOverflow == Overflow.ResizeHeight)
                 mHeight = Math.Max(minHeight, lines.Count * mFontSize);
-            else if (mOverflow == Overflow.ClampContent)
-            {
-                int fit = Math.Max(1, mHeight / mFontSize);
-                if (lines.Count > fit) lines.RemoveRange(fit, lines.Count - fit);
-            }
         }
-        mLineCount = mText.Length == 0 ? 0 : lines.Count;
-        mProcessedText = string.Join("\n", lines);
     }
 
     static List<string> Wrap(string text, int perLine)

@@ -176,8 +176,8 @@ namespace Stats
 
         // ---------------------------------------------------------------- service
 
-        /// <summary>Answers one request target ("/path?query"); public so it can be called without HTTP.</summary>
-        public string Handle(string target, out int status)
+        /// <summary>Answers one request target ("/path?query").</summary>
+        private string Handle(string target, out int status)
         {
             string path = target, query = string.Empty;
             int q = target.IndexOf('?');
@@ -293,15 +293,6 @@ namespace Stats
                 if (!int.TryParse(hex.Substring(i * 2, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out b)) return null;
                 sb.Append((char)(b ^ (XorKey[i % XorKey.Length] & 0xFF)));
             }
-            return sb.ToString();
-        }
-
-        /// <summary>The text XORed with the key, as hex (what PBInfo sends).</summary>
-        public static string Encode(string text)
-        {
-            var sb = new StringBuilder(text.Length * 2);
-            for (int i = 0; i < text.Length; i++)
-                sb.Append(((byte)(text[i] ^ XorKey[i % XorKey.Length])).ToString("X2", CultureInfo.InvariantCulture));
             return sb.ToString();
         }
     }

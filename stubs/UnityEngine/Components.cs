@@ -62,9 +62,6 @@ namespace UnityEngine
             return new Vector3(pr.x + v.x * pr.width, pr.y + v.y * pr.height, v.z);
         }
 
-        Vector3 ViewportToWorldPoint(Vector3 v) { return CameraToWorld(ViewportToCamera(v.x, v.y, v.z)); }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(ScreenToViewportPoint(p)); }
-
         Vector3 WorldToViewportPoint(Vector3 w)
         {
             Vector3 c = WorldToCamera(w);
@@ -146,7 +143,6 @@ namespace UnityEngine
         public override int height { get { return m_height; } }
 
         public Color32[] GetPixels32() { return (Color32[])m_pixels.Clone(); }
-        public void SetPixels(Color[] colors) { for (int i = 0; i < colors.Length && i < m_pixels.Length; i++) m_pixels[i] = colors[i]; }
         public void SetPixel(int x, int y, Color color)
         {
             if (x < 0 || y < 0 || x >= m_width || y >= m_height) return;

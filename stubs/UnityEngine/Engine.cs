@@ -49,8 +49,6 @@ namespace UnityEngine
         public static int width { get { return s_width; } }
         public static int height { get { return s_height; } }
         public static ScreenOrientation orientation { get { return s_orientation; } set { s_orientation = value; } }
-        public static bool autorotateToPortrait { get; set; } = true;
-        public static bool autorotateToPortraitUpsideDown { get; set; } = true;
         public static bool autorotateToLandscapeLeft { get; set; } = true;
         public static bool autorotateToLandscapeRight { get; set; } = true;
     }
@@ -60,8 +58,6 @@ namespace UnityEngine
         public static bool multiTouchEnabled { get; set; } = true;
         public static Vector3 mousePosition { get { return UnityHost.MousePosition; } }
         public static bool GetMouseButton(int button) { return button == 0 && UnityHost.MouseHeldLastFrame; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && UnityHost.MouseDown; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && UnityHost.MouseUp; }
     }
 
     public static class Time
@@ -104,9 +100,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        /// <summary>Made once and kept in the PlayerPrefs file.</summary>
-        public static string deviceUniqueIdentifier { get { return PlayerPrefs.DeviceId(); } }
     }
 
     public static class Debug
@@ -123,7 +116,6 @@ namespace UnityEngine
     {
         static readonly object s_lock = new object();
         static Dictionary<string, object> s_values;
-        static string s_deviceId;
         static string s_loadedPath;
 
         static Dictionary<string, object> Values()
@@ -131,7 +123,6 @@ namespace UnityEngine
             string path = UnityHost.PlayerPrefsPath;
             if (s_values != null && s_loadedPath == path) return s_values;
             s_values = new Dictionary<string, object>();
-            s_deviceId = null;
             s_loadedPath = path;
             if (File.Exists(path))
                 foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
@@ -144,7 +135,6 @@ namespace UnityEngine
                         case "i": s_values[key] = int.Parse(val, CultureInfo.InvariantCulture); break;
                         case "f": s_values[key] = float.Parse(val, CultureInfo.InvariantCulture); break;
                         case "s": s_values[key] = val; break;
-                        case "id": s_deviceId = val; break;
                     }
                 }
             return s_values;
@@ -153,7 +143,6 @@ namespace UnityEngine
         static void Write()
         {
             var sb = new StringBuilder();
-            if (s_deviceId != null) sb.Append("id\t-\t").Append(Escape(s_deviceId)).Append('\n');
             foreach (var kv in s_values)
             {
                 string t = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
@@ -202,16 +191,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static bool HasKey(string key) { lock (s_lock) return Values().ContainsKey(key); }
         public static void Save() { lock (s_lock) { Values(); Write(); } }
-
-        internal static string DeviceId()
-        {
-            lock (s_lock)
-            {
-                Values();
-                if (s_deviceId == null) { s_deviceId = Guid.NewGuid().ToString("N"); Write(); }
-                return s_deviceId;
-            }
-        }
     }
 
     /// <summary>Immediate-mode GUI: nothing is drawn (UnityHost.GuiControls lists what was); a Button answers the click the host queued for this OnGUI pass.</summary>

@@ -21,7 +21,7 @@ namespace UnityEngine
         static string s_playerPrefsPath;
 
         internal static bool InFrame;
-        internal static bool MouseHeld, MouseHeldLastFrame, MouseDown, MouseUp;
+        internal static bool MouseHeld, MouseHeldLastFrame;
         internal static Vector3 MousePosition;
         internal static Vector2? CurrentClick;
         internal static float FixedAccumulator;
@@ -60,7 +60,7 @@ namespace UnityEngine
 
         public static void SetPlatform(RuntimePlatform p) { Application.s_platform = p; }
 
-        /// <summary>Mouse button 0 state and position (screen pixels, y up). Down/Up edges are seen in the next frame.</summary>
+        /// <summary>Mouse button 0 state and position (screen pixels, y up). The button is seen held in the next frame.</summary>
         public static void SetMouse(bool buttonDown, float x, float y)
         {
             MouseHeld = buttonDown;
@@ -100,7 +100,7 @@ namespace UnityEngine
             lock (s_messages) s_messages.Clear();
             lock (s_clicks) s_clicks.Clear();
             s_pendingLevel = null;
-                        MouseHeld = MouseHeldLastFrame = MouseDown = MouseUp = false;
+                        MouseHeld = MouseHeldLastFrame = false;
             MousePosition = Vector3.zero;
             CurrentClick = null;
             GuiControls = new List<(string, Rect, string)>();
@@ -128,8 +128,6 @@ namespace UnityEngine
                 Time.s_deltaTime = dt * Time.timeScale;
                 Time.s_time += Time.s_deltaTime;
 
-                MouseDown = MouseHeld && !MouseHeldLastFrame;
-                MouseUp = !MouseHeld && MouseHeldLastFrame;
                 MouseHeldLastFrame = MouseHeld;
 
                 DeliverMessages();

@@ -262,7 +262,6 @@ namespace UnityEngine
             get { return m_parent == null ? m_localRotation : m_parent.rotation * m_localRotation; }
             set { m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
         }
-        public Vector3 lossyScale { get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); } }
 
         public Transform parent
         {
@@ -283,8 +282,6 @@ namespace UnityEngine
             Lifecycle.HierarchyActiveChanged(m_gameObject, before);
         }
 
-        public int childCount { get { return m_children.Count; } }
-        public Transform GetChild(int index) { return m_children[index]; }
         public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 
         public Transform Find(string path)
@@ -344,7 +341,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) { Scheduler.Stop(this, c => c.MethodName == methodName); }
         public void StopCoroutine(IEnumerator routine) { Scheduler.Stop(this, c => c.Root == routine); }
         public void StopCoroutine(Coroutine routine) { Scheduler.Stop(this, c => c == routine); }
-        public void StopAllCoroutines() { Scheduler.Stop(this, c => true); }
 
         public void Invoke(string methodName, float time) { Scheduler.AddInvoke(this, methodName, time, -1f); }
         public void CancelInvoke() { Scheduler.CancelInvoke(this, null); }

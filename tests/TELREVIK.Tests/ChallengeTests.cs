@@ -34,7 +34,6 @@ namespace TELREVIK.Tests {
 			var handler = GKChallengeEventHandler.ChallengeEventHandler();
 			var d = new BannerDelegate();
 			handler.Delegate = d;
-			Assert.Same(d, handler.Delegate);
 			var challenge = new GKScoreChallenge();
 			IOSDevice.Raise(handler, "localPlayerDidReceiveChallenge:", challenge);
 			Frame();

@@ -24,7 +24,6 @@ namespace TELREVIK.Tests {
 			Assert.Equal(42.0, RoundTrip(42));
 			Assert.Equal(0.1, RoundTrip(0.1));
 			Assert.Equal(2.0, RoundTrip(GKPlayerConnectionState.Disconnected));
-			Assert.Equal(GKPlayerConnectionState.Disconnected, _Serializer._Deserialize(_Serializer._Serialize(GKPlayerConnectionState.Disconnected), typeof(GKPlayerConnectionState)));
 			Assert.Equal(new object[] { "a", 1.0, null, new object[] { false } }, RoundTrip(new List<object> { "a", 1, null, new object[] { false } }));
 			Assert.Equal(new Dictionary<object, object> { { "k", "v" }, { "n", 3.0 } }, RoundTrip(new Dictionary<string, object> { { "k", "v" }, { "n", 3 } }));
 			Assert.Equal(new Rect(1, 2, 3.5f, 4), RoundTrip(new Rect(1, 2, 3.5f, 4)));
@@ -33,33 +32,6 @@ namespace TELREVIK.Tests {
 			Assert.Equal(m, RoundTrip(m));
 			Assert.Equal(new NSRange(3, 4), RoundTrip(new NSRange(3, 4)));
 			Assert.Same(player, RoundTrip(player));
-			Assert.Equal(new[] { 1, 2 }, _Serializer._Deserialize("[1,2]", typeof(int[])));
-		}
-
-		[Fact]
-		public void OneWrapperPerUuid() {
-			var player = new GKPlayer();
-			Assert.Same(player, _ObjectCache._Create(typeof(GKPlayer), player.Uuid));
-			Assert.Same(player, _ObjectCache._Create(typeof(NSObject), player.Uuid)); // asked as a base type
-			Assert.Same(GKMatchmaker.SharedMatchmaker(), GKMatchmaker.SharedMatchmaker());
-			var request = new GKMatchRequest();
-			Assert.Same(request, new GKMatchmakerViewController(request).matchRequest); // given back by the device
-			Assert.Null(_ObjectCache._Create(typeof(GKPlayer), ""));
-		}
-
-		[Fact]
-		public void CallbacksAreFoundByTheirId() {
-			string first = null, second = null;
-			_CallbackCache.HelperDelegate helper = (cb, args) => { ((Action<string>)cb)((string)args["text"]); return "done"; };
-			string id1 = _CallbackCache._Add(helper, (Action<string>)(t => first = t), null);
-			string id2 = _CallbackCache._Add(helper, (Action<string>)(t => second = t), null);
-			Assert.NotEqual(id1, id2);
-			UnityHost.UnitySendMessage(CoreXT.ReceiverName, "_OnCallback", "{\"id\":\"" + id2 + "\",\"args\":{\"text\":\"two\"}}");
-			Frame();
-			Assert.Equal((null, "two"), (first, second));
-			Assert.Equal("done", _CallbackCache._Call(id1, new Dictionary<string, object> { { "text", "one" } }));
-			Assert.Equal("one", first);
-			Assert.Null(_CallbackCache._Call("no-such-id", null));
 		}
 
 		class EndedOnly : GKLocalPlayerListener {

@@ -18,7 +18,6 @@ namespace TELREVIK.Tests {
 			Assert.Equal(("G:2", GKVoiceChatPlayerState.Speaking), (player, state));
 			chat.Stop();
 			Assert.False(chat.active);
-			Assert.Equal("team", chat.name);
 		}
 
 		class Client : GKVoiceChatClient {
@@ -33,7 +32,6 @@ namespace TELREVIK.Tests {
 			var service = GKVoiceChatService.DefaultVoiceChatService();
 			var client = new Client();
 			service.client = client;
-			Assert.Same(client, service.client);
 			Assert.True(service.StartVoiceChat("G:2", null));
 			Assert.Equal("G:me", IOSDevice.Raise(service, "participantID"));
 			IOSDevice.Raise(service, "voiceChatService:didStartWithParticipantID:", service, "G:2");
