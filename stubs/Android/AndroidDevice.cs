@@ -1,8 +1,6 @@
 // Stand-in for the Android device the game runs on: registers the Java class stand-ins with the Unity
 // stand-in (AndroidDevice.Register) and holds the device's settings (the installed package name and
 // the store that installed it), plus Reset for tests.
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class AndroidDevice
@@ -19,13 +17,6 @@ public static class AndroidDevice
     /// <summary>The package the game is installed under (what PBgetPackageName answers).</summary>
     public static string PackageName = DefaultPackage;
 
-    static readonly Dictionary<string, string> s_installers = new Dictionary<string, string>(StringComparer.Ordinal);
-
-    static AndroidDevice()
-    {
-        ResetSettings();
-    }
-
     /// <summary>Registers the Java class stand-ins with the Unity stand-in under their Java names.</summary>
     public static void Register()
     {
@@ -34,11 +25,10 @@ public static class AndroidDevice
         UnityHost.RegisterJavaClass(AmazonAdPluginClass, typeof(AndroidJava.AmazonAdPlugin));
     }
 
-    /// <summary>The store that installed the package, or null when it is not installed.</summary>
+    /// <summary>The store that installed the package (the Amazon Appstore installed the game's), or null when it is not installed.</summary>
     public static string InstallerOf(string packageName)
     {
-        string installer;
-        return packageName != null && s_installers.TryGetValue(packageName, out installer) ? installer : null;
+        return packageName == DefaultPackage ? AmazonAppstore : null;
     }
 
     /// <summary>
@@ -48,17 +38,10 @@ public static class AndroidDevice
     /// </summary>
     public static void Reset()
     {
-        ResetSettings();
+        PackageName = DefaultPackage;
         AmazonIAP.ResetForTest();
         ADBannerView.ResetForTest();
         AndroidJava.PBAndroidUtils.Reset();
         AndroidJava.AmazonAdPlugin.Reset();
-    }
-
-    static void ResetSettings()
-    {
-        PackageName = DefaultPackage;
-        s_installers.Clear();
-        s_installers[DefaultPackage] = AmazonAppstore;
     }
 }

@@ -153,21 +153,18 @@ public class UILabel : UIWidget
 
     void ProcessText()
     {
-        List<string> lines;
         if (mOverflow == Overflow.ResizeFreely)
         {
-            lines = new List<string>(mText.Split('\n'));
+            string[] lines = mText.Split('\n');
             int longest = 0;
             foreach (string l in lines) longest = Math.Max(longest, l.Length);
             mWidth = Math.Max(minWidth, (int)Math.Ceiling(longest * charWidth));
-            mHeight = Math.Max(minHeight, lines.Count * mFontSize);
+            mHeight = Math.Max(minHeight, lines.Length * mFontSize);
         }
-        else
+        else if (mOverflow == Overflow.ResizeHeight)
         {
             int perLine = Math.Max(1, (int)Math.Floor(mWidth / charWidth));
-            lines = Wrap(mText, perLine);
-            if (mOverflow == Overflow.ResizeHeight)
-                mHeight = Math.Max(minHeight, lines.Count * mFontSize);
+            mHeight = Math.Max(minHeight, Wrap(mText, perLine).Count * mFontSize);
         }
     }
 
