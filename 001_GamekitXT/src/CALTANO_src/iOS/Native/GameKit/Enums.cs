@@ -3,7 +3,6 @@ using TELREVIK.iOS.Native;
 
 namespace TELREVIK.iOS.Native.GameKit
 {
-	[Flags]
 	public enum GKSessionMode
 	{
 		Server,
