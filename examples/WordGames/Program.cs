@@ -21,6 +21,7 @@ namespace WordGames.Example
         const int DragFrames = 12;
 
         static StatsServer s_stats;
+        const string Usage = "usage: WordGames.Example [--prefs file] [--fresh] [--screen WxH]   (commands on standard input)";
 
         public static int Main(string[] args)
         {
@@ -33,12 +34,16 @@ namespace WordGames.Example
                 else if (args[i] == "--screen" && i + 1 < args.Length)
                 {
                     string[] wh = args[++i].Split('x');
-                    width = int.Parse(wh[0], CultureInfo.InvariantCulture);
-                    height = int.Parse(wh[1], CultureInfo.InvariantCulture);
+                    if (wh.Length != 2 || !int.TryParse(wh[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out width)
+                        || !int.TryParse(wh[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out height))
+                    {
+                        Console.Error.WriteLine(Usage);
+                        return 2;
+                    }
                 }
                 else
                 {
-                    Console.Error.WriteLine("usage: WordGames.Example [--prefs file] [--fresh] [--screen WxH]   (commands on standard input)");
+                    Console.Error.WriteLine(Usage);
                     return 2;
                 }
             }
@@ -153,11 +158,11 @@ namespace WordGames.Example
             MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
                 .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
             if (method == null) throw new ArgumentException("no public method " + methodName + " with " + args.Length + " argument(s) on " + typeName);
-            // a toggle that calls this when clicked flips first, as NGUI's UIToggle does before its onChange
-            UIToggle toggle = Build.ToggleFor(typeName + "." + methodName);
-            if (toggle != null) toggle.value = !toggle.value;
             object[] values = method.GetParameters()
                 .Select((pi, i) => Convert.ChangeType(args[i], pi.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+            // a toggle that calls this when clicked flips before the call, as NGUI's UIToggle does before its onChange
+            UIToggle toggle = Build.ToggleFor(typeName + "." + methodName);
+            if (toggle != null) toggle.value = !toggle.value;
             return method.Invoke(method.IsStatic ? null : target, values);
         }
 
