@@ -124,15 +124,13 @@ namespace WordGames.Example
             return toggle;
         }
 
-        // Moves a widget between its landscape and portrait places on each orientation change, and puts it
-        // where the current orientation wants it now (OrientationOffsets only acts on the event).
+        // Moves a widget between its landscape and portrait places: where the orientation wants it when it
+        // wakes (the object must be asleep here, so that the places are set first), then on each change.
         public static void Offsets(GameObject go, Vector2 landscape, Vector2 portrait)
         {
             OrientationOffsets offsets = go.AddComponent<OrientationOffsets>();
             offsets.m_landscape = landscape;
             offsets.m_portrait = portrait;
-            Vector2 now = Screen.width > Screen.height ? landscape : portrait;
-            go.transform.localPosition = new Vector3(now.x, now.y, go.transform.localPosition.z);
         }
 
         // The tile prefab LetterTile expects: an inactive object with the UITexture whose uvRect picks

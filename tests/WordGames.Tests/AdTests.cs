@@ -21,6 +21,12 @@ namespace WordGames.Tests
             banner = 90f / 768;
             Assert.Equal(new Rect(0, 1 - banner, 1, banner), AdCamera().rect);
             Assert.Equal(new Rect(0, 0, 1, 1 - banner), UICamera.mainCamera.rect);
+
+            // ads off at runtime: a frame drops the banner before the next turn takes the ad space back
+            GameGlobal.didPurchaseRemoveAds = true;
+            UnityHost.Step(1);
+            Run("screen 768 1024");
+            Assert.Equal(new Rect(0, 0, 1, 1), UICamera.mainCamera.rect);
         }
 
         [Fact]

@@ -36,6 +36,7 @@ namespace WordGames.Tests
             EnterWordSearch();
             var panel = Find<WordSearchPanel>();
             var words = Words();
+            Assert.Equal(new Vector3(-334, 440, 0), panel.m_searchBoard.transform.localPosition);   // placed on waking
             Assert.False(panel.m_landscapeList.gameObject.activeSelf);
             Assert.Equal(-415f, panel.m_portraitList.transform.localPosition.y);
             Assert.Equal(0.95f, panel.m_searchBoard.transform.localScale.x);

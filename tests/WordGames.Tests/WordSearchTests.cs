@@ -54,6 +54,20 @@ namespace WordGames.Tests
                 Assert.NotNull(Locate(Board(), w.ToUpperInvariant()));                     // its tiles are marked found
             }
             Assert.Equal(3, Words().Count(w => w.StartsWith("(")));
+
+            // released after straying off the board: the selection still shown is what counts
+            var s = Where(words.First(w => w != diagonal && w != forwards && w != backwards));
+            var board = Find<SearchBoard>();
+            Vector2 a = TileToPixel(board, s.c1, s.r1), z = TileToPixel(board, s.c2, s.r2);
+            UnityHost.SetMouse(true, a.x, a.y);
+            UnityHost.Step(3);
+            UnityHost.SetMouse(true, z.x, z.y);
+            UnityHost.Step(3);
+            UnityHost.SetMouse(true, 1, 1);
+            UnityHost.Step(3);
+            UnityHost.SetMouse(false, 1, 1);
+            UnityHost.Step(3);
+            Assert.Equal(4, Words().Count(w => w.StartsWith("(")));
         }
 
         [Fact]

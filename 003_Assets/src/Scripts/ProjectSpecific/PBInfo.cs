@@ -598,7 +598,7 @@ public class PBInfo : MonoBehaviour {
 		return sBuilder.ToString();
 	}
 
-	//splits a string by commas, but does not break up parts that are in between quotes
+	//splits a string by splitChar, but does not break up parts that are in between quotes
 	public static string[] splitQuotedString(string source, char splitChar) {
 		string[] splitQuotes = source.Split('"');
 		List<string> parts = new List<string>();
@@ -607,18 +607,18 @@ public class PBInfo : MonoBehaviour {
 		foreach (string line in splitQuotes) {
 			index += 1;
 			if(index % 2 == 0) {
-				// outside quotes, split by commas
+				// outside quotes, split by splitChar
 				if(line.Length == 0)
 					continue;
 				string str = line;
-				if(line.EndsWith(",") && index != splitQuotes.Length - 1) {
+				if(line.EndsWith(splitChar.ToString()) && index != splitQuotes.Length - 1) {
 					if(line.Length > 1) {
 						str = line.Substring(0, line.Length - 1);
 					} else {
 						continue;
 					}
 				}
-				if(str.StartsWith(",")) {
+				if(str.StartsWith(splitChar.ToString())) {
 					if(str.Length > 1) {
 						str = str.Substring(1);
 					} else {
@@ -629,7 +629,7 @@ public class PBInfo : MonoBehaviour {
 					}
 				}
 				if(str.Length > 0 || index == splitQuotes.Length - 1) {
-					string[] splitByCommas = str.Split(',');
+					string[] splitByCommas = str.Split(splitChar);
 					if(splitByCommas.Length > 0) {
 						foreach(string s in splitByCommas)
 							parts.Add(s);

@@ -153,8 +153,8 @@ namespace WordGames
 
         private void TouchEnd()
         {
-            if (m_isDisabled) return;
             m_isTouching = false;
+            if (m_isDisabled) return;
             GameEventManager.TriggerKeyboardRelease(m_selectedKey);
             Vector2 startPoint = new Vector2(m_selectedKey.transform.localPosition.x + TILE_SIZE, m_selectedKey.transform.localPosition.y - TILE_SIZE);
             TweenPosition.Begin(m_selectedKey.gameObject, 0.2f, startPoint);

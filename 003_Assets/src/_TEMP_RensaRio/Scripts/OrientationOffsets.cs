@@ -14,9 +14,15 @@ namespace WordGames
         void Awake()
         {
             GameEventManager.OrientationChange += OrientationChange;
+            ApplyOffsets();
         }
 
         [ContextMenu("Apply Offsets")]
+        public void ApplyOffsets()
+        {
+            OrientationChange(Screen.width > Screen.height);
+        }
+
         public void OrientationChange(bool isLandscape)
         {    
             if(Application.isEditor)

@@ -122,7 +122,7 @@ namespace WordGames
 			{
 				if(m_boardTiles[i].IsEmpty()) 
 				{
-					m_boardTiles[i].SetKeyByIndex(UnityEngine.Random.Range(0,25));
+					m_boardTiles[i].SetKeyByIndex(UnityEngine.Random.Range(0,26));
 				}
 			}
 		}
@@ -253,8 +253,6 @@ namespace WordGames
 		
 		private void TouchMove()
 		{
-			m_selectedWord = string.Empty;
-
 			if(m_isDisabled)
 			{
 				return;

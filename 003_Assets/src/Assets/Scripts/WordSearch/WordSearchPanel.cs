@@ -243,6 +243,7 @@ namespace WordGames
 			endPosition.localPosition = new Vector3(endPosition.localPosition.x,endPosition.localPosition.y-screenHeight*0.5f*0.35f,endPosition.localPosition.z);
 			endPosition.localScale = Vector3.one * WS_ENDGAME_SCALE_SIZE;
 			TweenTransform tt = TweenTransform.Begin(m_keepVisible, 0.5f, endPosition);
+			EventDelegate.Add(tt.onFinished, new EventDelegate(delegate { Destroy(endPosition.gameObject); }), true);
 			tt.method = UITweener.Method.EaseOut;
 
 			float achievementProgress = GameCenterManager.GetAchievementProgress(Achievements.WordSearchFantastic);

@@ -104,8 +104,11 @@ public class AdManager : MonoBehaviour
 			ADBannerView.onBannerWasLoaded -= onBannerLoaded;
 			ADBannerView.onBannerFailedToLoad -= onBannerFailed;
 			ADBannerView.onBannerClicked -= onBannerClicked;
-			m_adBannerView.visible = false;
-			m_adBannerView.RemoveAdBanner();
+			if(m_adBannerView!=null)
+			{
+				m_adBannerView.visible = false;
+				m_adBannerView.RemoveAdBanner();
+			}
 			m_adBannerView = null;
 			Destroy (camera);
 

@@ -168,6 +168,7 @@ namespace WordGames
 			Debug.Log("Word: " + m_word + ", length: " + m_word.Length);
 			for(int i=0; i<m_answerSlots.Count; ++i) {
 				NGUITools.SetActive(m_answerSlots[i].gameObject, false);
+				Destroy(m_answerSlots[i].gameObject);
 			}
 			m_answerSlots.Clear();
 			int slotXOffset = (int) ((m_answerBox.width - ((m_word.Length-1)*HM_ANSWER_SLOT_SPACING))*0.5f - (m_answerBox.width*0.5f));
@@ -277,6 +278,7 @@ namespace WordGames
 			target.localPosition = new Vector3(target.localPosition.x, target.localPosition.y - (screenFactor*0.5f) * 0.25f, target.localPosition.z);
 			target.localScale = Vector3.one * HM_ENDGAME_SCALE_SIZE;
 			TweenTransform tt = TweenTransform.Begin(m_keepVisible, 0.5f, target);
+			EventDelegate.Add(tt.onFinished, new EventDelegate(delegate { Destroy(target.gameObject); }), true);
 			tt.method = UITweener.Method.EaseOut;
 			
 			GameEventManager.TriggerGameOver(true, didWin, m_time);

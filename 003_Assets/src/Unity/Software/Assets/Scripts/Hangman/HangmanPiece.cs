@@ -51,6 +51,7 @@ namespace WordGames
 			target.localScale = Vector3.one;
 			TweenTransform tt = TweenTransform.Begin(this.gameObject, SLIDE_DURATION, target);
 			tt.onFinished.Add(new EventDelegate(this,"SlideComplete"));
+			EventDelegate.Add(tt.onFinished, new EventDelegate(delegate { Destroy(target.gameObject); }), true);
 			tt.method = UITweener.Method.EaseOut;
 			AudioManager.PlaySFX(AudioManager.SFX_HM_SCRAPE);
 		}
