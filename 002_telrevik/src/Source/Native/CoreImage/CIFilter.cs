@@ -183,12 +183,12 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public static object[] FilterArrayFromSerializedXMP(Foundation.NSData xmpData, Rect extent, Foundation.NSError outError)
 		{
-			return _Serializer._Deserialize(UP_CIFilter_filterArrayFromSerializedXMP_inputImageExtent_error_((xmpData == null ? "" : ((_IosBaseClass)xmpData).Uuid), _Serializer._Serialize(extent), (outError == null ? "" : ((_IosBaseClass)outError).Uuid))) as object[];
+			return _Serializer._Deserialize(UP_CIFilter_filterArrayFromSerializedXMP_inputImageExtent_error_((xmpData == null ? "" : xmpData.Uuid), _Serializer._Serialize(extent), (outError == null ? "" : outError.Uuid))) as object[];
 		}
 
 		public static object[] FilterNamesInCategories(object[] categories)
 		{
-			return _Serializer._Deserialize(CIFilter.UP_CIFilter_filterNamesInCategories_(_Serializer._Serialize((object) categories))) as object[];
+			return _Serializer._Deserialize(CIFilter.UP_CIFilter_filterNamesInCategories_(_Serializer._Serialize(categories))) as object[];
 		}
 
 		public static object[] FilterNamesInCategory(string category)
@@ -210,7 +210,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public static Foundation.NSData SerializedXMPFromFilters(object[] filters, Rect extent)
 		{
-			string uuid = CIFilter.UP_CIFilter_serializedXMPFromFilters_inputImageExtent_(_Serializer._Serialize((object) filters), _Serializer._Serialize((object) extent));
+			string uuid = CIFilter.UP_CIFilter_serializedXMPFromFilters_inputImageExtent_(_Serializer._Serialize(filters), _Serializer._Serialize(extent));
 			return (_ObjectCache._Create(typeof(Foundation.NSData), uuid) as Foundation.NSData);
 		}
 

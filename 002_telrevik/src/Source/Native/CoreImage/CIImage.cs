@@ -116,7 +116,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public CIImage(CoreGraphics.CGImage image) : base(_IosBaseClass._newHelper)
 		{
-			string uuid = UP_CIImage_alloc_initWithCGImage_("CIImage", (image == null ? "" : ((_IosBaseClass)image).Uuid));
+			string uuid = UP_CIImage_alloc_initWithCGImage_("CIImage", (image == null ? "" : image.Uuid));
 			if (uuid != null && uuid.Length > 0)
 				_Init("CIImage", uuid);
 			else
@@ -125,7 +125,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public CIImage(CoreGraphics.CGImage image, Dictionary<object,object> d) : base(_IosBaseClass._newHelper)
 		{
-			string uuid = UP_CIImage_alloc_initWithCGImage_options_("CIImage", (image == null ? "" : ((_IosBaseClass)image).Uuid), _Serializer._Serialize(d));
+			string uuid = UP_CIImage_alloc_initWithCGImage_options_("CIImage", (image == null ? "" : image.Uuid), _Serializer._Serialize(d));
 			if (uuid != null && uuid.Length > 0)
 				_Init("CIImage", uuid);
 			else
@@ -134,7 +134,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public CIImage(CoreImage.CIColor color) : base(_IosBaseClass._newHelper)
 		{
-			string uuid = UP_CIImage_alloc_initWithColor_("CIImage", (color == null ? "" : ((_IosBaseClass)color).Uuid));
+			string uuid = UP_CIImage_alloc_initWithColor_("CIImage", (color == null ? "" : color.Uuid));
 			if (uuid != null && uuid.Length > 0)
 				_Init("CIImage", uuid);
 			else
@@ -143,7 +143,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public CIImage(Foundation.NSURL url) : base(_IosBaseClass._newHelper)
 		{
-			string uuid = UP_CIImage_alloc_initWithContentsOfURL_("CIImage", (url == null ? "" : ((_IosBaseClass)url).Uuid));
+			string uuid = UP_CIImage_alloc_initWithContentsOfURL_("CIImage", (url == null ? "" : url.Uuid));
 			if (uuid != null && uuid.Length > 0)
 				_Init("CIImage", uuid);
 			else
@@ -152,7 +152,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public CIImage(Foundation.NSURL url, Dictionary<object,object> d) : base(_IosBaseClass._newHelper)
 		{
-			string uuid = UP_CIImage_alloc_initWithContentsOfURL_options_("CIImage", (url == null ? "" : ((_IosBaseClass)url).Uuid), _Serializer._Serialize(d));
+			string uuid = UP_CIImage_alloc_initWithContentsOfURL_options_("CIImage", (url == null ? "" : url.Uuid), _Serializer._Serialize(d));
 			if (uuid != null && uuid.Length > 0)
 				_Init("CIImage", uuid);
 			else
@@ -161,7 +161,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public CIImage(CoreVideo.CVPixelBuffer buffer) : base(_IosBaseClass._newHelper)
 		{
-			string uuid = UP_CIImage_alloc_initWithCVPixelBuffer_("CIImage", (buffer == null ? "" : ((_IosBaseClass)buffer).Uuid));
+			string uuid = UP_CIImage_alloc_initWithCVPixelBuffer_("CIImage", (buffer == null ? "" : buffer.Uuid));
 			if (uuid != null && uuid.Length > 0)
 				_Init("CIImage", uuid);
 			else
@@ -170,7 +170,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public CIImage(CoreVideo.CVPixelBuffer buffer, Dictionary<object,object> dict) : base(_IosBaseClass._newHelper)
 		{
-			string uuid = UP_CIImage_alloc_initWithCVPixelBuffer_options_("CIImage", (buffer == null ? "" : ((_IosBaseClass)buffer).Uuid), _Serializer._Serialize(dict));
+			string uuid = UP_CIImage_alloc_initWithCVPixelBuffer_options_("CIImage", (buffer == null ? "" : buffer.Uuid), _Serializer._Serialize(dict));
 			if (uuid != null && uuid.Length > 0)
 				_Init("CIImage", uuid);
 			else
@@ -179,7 +179,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public CIImage(Foundation.NSData data) : base(_IosBaseClass._newHelper)
 		{
-			string uuid = UP_CIImage_alloc_initWithData_("CIImage", (data == null ? "" : ((_IosBaseClass)data).Uuid));
+			string uuid = UP_CIImage_alloc_initWithData_("CIImage", (data == null ? "" : data.Uuid));
 			if (uuid != null && uuid.Length > 0)
 				_Init("CIImage", uuid);
 			else
@@ -188,7 +188,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public CIImage(Foundation.NSData data, Dictionary<object,object> d) : base(_IosBaseClass._newHelper)
 		{
-			string uuid = UP_CIImage_alloc_initWithData_options_("CIImage", (data == null ? "" : ((_IosBaseClass)data).Uuid), _Serializer._Serialize(d));
+			string uuid = UP_CIImage_alloc_initWithData_options_("CIImage", (data == null ? "" : data.Uuid), _Serializer._Serialize(d));
 			if (uuid != null && uuid.Length > 0)
 				_Init("CIImage", uuid);
 			else
@@ -197,7 +197,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public CIImage(UIKit.UIImage image) : base(_IosBaseClass._newHelper)
 		{
-			string uuid = UP_CIImage_alloc_initWithImage_("CIImage", (image == null ? "" : ((_IosBaseClass)image).Uuid));
+			string uuid = UP_CIImage_alloc_initWithImage_("CIImage", (image == null ? "" : image.Uuid));
 			if (uuid != null && uuid.Length > 0)
 				_Init("CIImage", uuid);
 			else
@@ -206,7 +206,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public CIImage(UIKit.UIImage image, Dictionary<object,object> options) : base(_IosBaseClass._newHelper)
 		{
-			string uuid = UP_CIImage_alloc_initWithImage_options_("CIImage", (image == null ? "" : ((_IosBaseClass)image).Uuid), _Serializer._Serialize(options));
+			string uuid = UP_CIImage_alloc_initWithImage_options_("CIImage", (image == null ? "" : image.Uuid), _Serializer._Serialize(options));
 			if (uuid != null && uuid.Length > 0)
 				_Init("CIImage", uuid);
 			else
@@ -215,7 +215,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 
 		public CIImage(uint name, Size size, bool flag, CoreGraphics.CGColorSpace cs) : base(_IosBaseClass._newHelper)
 		{
-			string uuid = UP_CIImage_alloc_initWithTexture_size_flipped_colorSpace_("CIImage", name, _Serializer._Serialize(size), flag, (cs == null ? "" : ((_IosBaseClass)cs).Uuid));
+			string uuid = UP_CIImage_alloc_initWithTexture_size_flipped_colorSpace_("CIImage", name, _Serializer._Serialize(size), flag, (cs == null ? "" : cs.Uuid));
 			if (uuid != null && uuid.Length > 0)
 				_Init("CIImage", uuid);
 			else
