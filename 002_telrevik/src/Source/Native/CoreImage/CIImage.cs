@@ -237,8 +237,7 @@ namespace TELREVIK.iOS.Native.CoreImage
 			CoreGraphics.CGImage image = CoreGraphics.CGImage.FromTexture2D(texture);
 			if (image != null)
 			{
-				CIImage ci = new CIImage(image);
-				return ci;
+				return new CIImage(image);
 			}
 			return null;
 		}
