@@ -99,18 +99,18 @@ namespace TELREVIK.iOS.Native.CoreImage
         // Methods
         public virtual CGImage CreateCGImage(CIImage im, Rect r)
         {
-            string uuid = UP_CIContext_createCGImage_fromRect_(Uuid, im == null ? "" : im.Uuid, _Serializer._Serialize(new Rect(r.x, r.y, r.width, r.height)));
+            string uuid = UP_CIContext_createCGImage_fromRect_(Uuid, im == null ? "" : im.Uuid, _Serializer._Serialize(r));
             return _ObjectCache._Create(typeof(CGImage), uuid) as CGImage;
         }
 
         public virtual void DrawImage(CIImage im, Vector2 p, Rect src)
         {
-            UP_CIContext_drawImage_atPoint_fromRect_(Uuid, im == null ? "" : im.Uuid, _Serializer._Serialize(new Vector2(p.x, p.y)), _Serializer._Serialize(new Rect(src.x, src.y, src.width, src.height)));
+            UP_CIContext_drawImage_atPoint_fromRect_(Uuid, im == null ? "" : im.Uuid, _Serializer._Serialize(p), _Serializer._Serialize(src));
         }
 
         public virtual void DrawImage(CIImage im, Rect dest, Rect src)
         {
-            UP_CIContext_drawImage_inRect_fromRect_(Uuid, im == null ? "" : im.Uuid, _Serializer._Serialize(new Rect(dest.x, dest.y, dest.width, dest.height)), _Serializer._Serialize(new Rect(src.x, src.y, src.width, src.height)));
+            UP_CIContext_drawImage_inRect_fromRect_(Uuid, im == null ? "" : im.Uuid, _Serializer._Serialize(dest), _Serializer._Serialize(src));
         }
 
         public virtual Size InputImageMaximumSize()
