@@ -105,19 +105,19 @@ namespace TELREVIK.iOS.Native.GameKit {
 
 		public virtual DateTime sendDate {
 			get {
-				return new DateTime((long)(UP_GKTurnBasedExchange_get_sendDate(Uuid) * 10000000), DateTimeKind.Utc);
+				return new DateTime((long)(UP_GKTurnBasedExchange_get_sendDate(Uuid) * TimeSpan.TicksPerSecond), DateTimeKind.Utc);
 			}
 		}
 
 		public virtual DateTime timeoutDate {
 			get {
-				return new DateTime((long)(UP_GKTurnBasedExchange_get_timeoutDate(Uuid) * 10000000), DateTimeKind.Utc);
+				return new DateTime((long)(UP_GKTurnBasedExchange_get_timeoutDate(Uuid) * TimeSpan.TicksPerSecond), DateTimeKind.Utc);
 			}
 		}
 
 		public virtual DateTime completionDate {
 			get {
-				return new DateTime((long)(UP_GKTurnBasedExchange_get_completionDate(Uuid) * 10000000), DateTimeKind.Utc);
+				return new DateTime((long)(UP_GKTurnBasedExchange_get_completionDate(Uuid) * TimeSpan.TicksPerSecond), DateTimeKind.Utc);
 			}
 		}
 
