@@ -390,7 +390,7 @@ namespace WordGames
 					&& PlayerPrefs.GetString("settingsSound").Equals("On");
 				if(doPlaySFX)
 				{					
-					AudioManager.PlaySFX(3);
+					AudioManager.PlaySFX(AudioManager.SFX_WS_CLICK);
 				}
 			}
 		}
