@@ -174,7 +174,7 @@ namespace WordGames
 			int slotXOffset = (int) ((m_answerBox.width - ((m_word.Length-1)*HM_ANSWER_SLOT_SPACING))*0.5f - (m_answerBox.width*0.5f));
 			HangmanAnswerSlot newSlot;
 			for(int i=0; i<m_word.Length; ++i) {
-				newSlot = (HangmanAnswerSlot) Instantiate(m_slotPrefab) as HangmanAnswerSlot;
+				newSlot = (HangmanAnswerSlot) Instantiate(m_slotPrefab);
 				newSlot.transform.parent = m_answerBox.transform;
 				newSlot.InitAtPosition(new Vector2(slotXOffset + (i * HM_ANSWER_SLOT_SPACING), HM_ANSWER_SLOT_Y_OFFSET), "");
 				NGUITools.SetActive(newSlot.gameObject, true);
