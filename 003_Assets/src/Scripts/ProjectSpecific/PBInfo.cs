@@ -629,9 +629,9 @@ public class PBInfo : MonoBehaviour {
 					}
 				}
 				if(str.Length > 0 || index == splitQuotes.Length - 1) {
-					string[] splitByCommas = str.Split(splitChar);
-					if(splitByCommas.Length > 0) {
-						foreach(string s in splitByCommas)
+					string[] splitParts = str.Split(splitChar);
+					if(splitParts.Length > 0) {
+						foreach(string s in splitParts)
 							parts.Add(s);
 					}
 				}
