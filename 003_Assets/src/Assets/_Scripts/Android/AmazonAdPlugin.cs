@@ -254,22 +254,22 @@ public class AmazonAdPlugin : MonoBehaviour {
 
 
 		Debug.Log("AMZN Ad recieved");
-		string a = getAdSize();
+		string sizeString = getAdSize();
 
-		if(a.StartsWith("SIZE: ") && a.Length > 9)
+		if(sizeString.StartsWith("SIZE: ") && sizeString.Length > 9)
 		{
-			a = a.Substring(6);
+			sizeString = sizeString.Substring(6);
 
 
-			string[] b = a.Split(new char[]{','});
+			string[] dimensions = sizeString.Split(new char[]{','});
 
-			if(b.Length == 2)
+			if(dimensions.Length == 2)
 			{
 				try{
-					adSize.x = Convert.ToInt32(b[0]);
-					adSize.y = Convert.ToInt32(b[1]);
+					adSize.x = Convert.ToInt32(dimensions[0]);
+					adSize.y = Convert.ToInt32(dimensions[1]);
 				}catch{
-					Debug.Log("Error with conversion:" + a);
+					Debug.Log("Error with conversion:" + sizeString);
 				}
 			}
 		}
