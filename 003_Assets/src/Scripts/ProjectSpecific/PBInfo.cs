@@ -339,8 +339,7 @@ public class PBInfo : MonoBehaviour {
 
 	private void LogResult(string result) {
 
-		string str = result;
-		string[] strings = str.Split(',');
+		string[] strings = result.Split(',');
 
 		if(strings.Length > 1) {
 			if(strings[0] != "1")
@@ -396,8 +395,7 @@ public class PBInfo : MonoBehaviour {
 		}
 		Version osVer = new Version(GetOSVersion());
 		Version compVer = new Version(version);
-		int ret = osVer.CompareTo(compVer);
-		return ret;
+		return osVer.CompareTo(compVer);
 	}
 
 	public static string GetOSVersion() {
@@ -442,8 +440,7 @@ public class PBInfo : MonoBehaviour {
 			Debug.Log("Can't parse date, defaulting to min");
 			lastCheck = DateTime.MinValue;
 		}
-		double mins = DateTime.UtcNow.Subtract(lastCheck.ToUniversalTime()).TotalMinutes;
-		return mins;
+		return DateTime.UtcNow.Subtract(lastCheck.ToUniversalTime()).TotalMinutes;
 	}
 	
 	string BytesToHexString(byte[] strIn) {
@@ -489,8 +486,7 @@ public class PBInfo : MonoBehaviour {
 	}
 	static string SafeString(string inStr) {
 		if (inStr.Length > 0) {
-			string result = inStr.Replace(";","_").Replace(" ", String.Empty);
-			return result;
+			return inStr.Replace(";","_").Replace(" ", String.Empty);
 		}
 		return String.Empty;
 	}
