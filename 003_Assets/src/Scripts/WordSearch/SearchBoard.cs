@@ -213,14 +213,14 @@ namespace WordGames
 		{
 			Vector3 clickPoint = Vector3.zero;
         
-			Ray ray0 = UICamera.mainCamera.ScreenPointToRay(Input.mousePosition);
+			Ray ray = UICamera.mainCamera.ScreenPointToRay(Input.mousePosition);
 			Plane placementPlane = new Plane(Vector3.forward, transform.position);
 			
 			float distanceToPlane;
-			if(placementPlane.Raycast(ray0, out distanceToPlane))
+			if(placementPlane.Raycast(ray, out distanceToPlane))
 			{
 		        	UIRoot uiRoot = NGUITools.FindInParents<UIRoot>(this.gameObject);
-				Vector3 pos = ray0.GetPoint(distanceToPlane) * (uiRoot.manualHeight * 0.5f);
+				Vector3 pos = ray.GetPoint(distanceToPlane) * (uiRoot.manualHeight * 0.5f);
 				clickPoint = transform.InverseTransformDirection(pos - transform.localPosition);
                 clickPoint.y = -clickPoint.y;
             }
