@@ -37,7 +37,7 @@ namespace TELREVIK.iOS.Native.GameKit {
 			add {
 				if (_achievementDelegate == null) {
 					_achievementDelegate = new GKAchievementViewController._GKAchievementViewControllerDelegate ();}
-				if ((Object)achievementDelegate != (Object)_achievementDelegate) {
+				if (achievementDelegate != _achievementDelegate) {
 					achievementDelegate = _achievementDelegate;
 				}
 

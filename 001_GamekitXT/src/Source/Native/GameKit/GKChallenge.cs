@@ -61,7 +61,7 @@ namespace TELREVIK.iOS.Native.GameKit {
 		}
 
 		public static void LoadReceivedChallenges (Action<Object[], NSError> completionHandler) {
-			UP_GKChallenge_loadReceivedChallengesWithCompletionHandler_ (completionHandler == null ? "" : _CallbackCache._Add (new _CallbackCache.HelperDelegate (_loadReceivedChallengesWithCompletionHandler__completionHandler_callback), completionHandler, (_IosBaseClass)null));}
+			UP_GKChallenge_loadReceivedChallengesWithCompletionHandler_ (completionHandler == null ? "" : _CallbackCache._Add (new _CallbackCache.HelperDelegate (_loadReceivedChallengesWithCompletionHandler__completionHandler_callback), completionHandler, null));}
 
 		static object _loadReceivedChallengesWithCompletionHandler__completionHandler_callback (Delegate _callbackGeneric, Dictionary<String, Object> args) {
 			Action<Object[], NSError> _callback = _callbackGeneric as Action<Object[], NSError>;
@@ -112,7 +112,7 @@ namespace TELREVIK.iOS.Native.GameKit {
 		public virtual GKChallengeState state {
 			get {
 				int _result = UP_GKChallenge_get_state (this.Uuid);
-				unchecked{return (GKChallengeState)_result;}
+				return (GKChallengeState)_result;
 			}
 		}
 		#endregion

@@ -56,28 +56,28 @@ namespace TELREVIK.iOS.Native.GameKit
 			System.Type thisType = typeof(GKChallengeListener);
 			List<string> optionalMethods = new List<string> ();
 			
-			if (((System.Delegate)new System.Action<GKPlayer, GKChallenge> (DidReceive)).Method.DeclaringType != thisType)
+			if (new System.Action<GKPlayer, GKChallenge> (DidReceive).Method.DeclaringType != thisType)
 			{
 				_player_didReceiveChallenge__handler_ref = DidReceive;
 				_player_didReceiveChallenge__handler = _player_didReceiveChallenge__handler_ref;
 				optionalMethods.Add ("player:didReceiveChallenge:");
 			}
 			
-			if (((System.Delegate)new System.Action<GKPlayer, GKChallenge> (WantsToPlay)).Method.DeclaringType != thisType)
+			if (new System.Action<GKPlayer, GKChallenge> (WantsToPlay).Method.DeclaringType != thisType)
 			{
 				_player_wantsToPlayChallenge__handler_ref = WantsToPlay;
 				_player_wantsToPlayChallenge__handler = _player_wantsToPlayChallenge__handler_ref;
 				optionalMethods.Add ("player:wantsToPlayChallenge:");
 			}
 			
-			if (((System.Delegate)new System.Action<GKPlayer, GKChallenge, GKPlayer> (DidComplete)).Method.DeclaringType != thisType)
+			if (new System.Action<GKPlayer, GKChallenge, GKPlayer> (DidComplete).Method.DeclaringType != thisType)
 			{
 				_player_didCompleteChallenge_issuedByFriend__handler_ref = DidComplete;
 				_player_didCompleteChallenge_issuedByFriend__handler = _player_didCompleteChallenge_issuedByFriend__handler_ref;
 				optionalMethods.Add ("player:didCompleteChallenge:issuedByFriend:");
 			}
 			
-			if (((System.Delegate)new System.Action<GKPlayer, GKChallenge, GKPlayer> (IssuedChallengeWasCompleted)).Method.DeclaringType != thisType)
+			if (new System.Action<GKPlayer, GKChallenge, GKPlayer> (IssuedChallengeWasCompleted).Method.DeclaringType != thisType)
 			{
 				_player_issuedChallengeWasCompleted_byFriend__handler_ref = IssuedChallengeWasCompleted;
 				_player_issuedChallengeWasCompleted_byFriend__handler = _player_issuedChallengeWasCompleted_byFriend__handler_ref;

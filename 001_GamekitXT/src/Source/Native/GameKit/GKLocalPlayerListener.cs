@@ -50,48 +50,48 @@ namespace TELREVIK.iOS.Native.GameKit
       base._InitImplementedMethods();
       Type subclassType = typeof(GKLocalPlayerListener);
       List<string> methodsToSetHandlerFor = new List<string>();
-      if (((Delegate) (Action<GKPlayer, System.Object[]>) DidRequestMatchWithPlayers).Method.DeclaringType != subclassType) {
-        _player_didRequestMatchWithPlayers__handler_ref = (Action<GKPlayer, System.Object[]>) DidRequestMatchWithPlayers;
+      if (((Action<GKPlayer, System.Object[]>) DidRequestMatchWithPlayers).Method.DeclaringType != subclassType) {
+        _player_didRequestMatchWithPlayers__handler_ref = DidRequestMatchWithPlayers;
         _player_didRequestMatchWithPlayers__handler = _player_didRequestMatchWithPlayers__handler_ref; methodsToSetHandlerFor.Add("player:didRequestMatchWithPlayers:");
       }
-      if (((Delegate) (Action<GKPlayer, GKTurnBasedExchange, GKTurnBasedMatch>) ReceivedExchangeCancellation).Method.DeclaringType != subclassType) {
-        _player_receivedExchangeCancellation_forMatch__handler_ref = (Action<GKPlayer, GKTurnBasedExchange, GKTurnBasedMatch>) ReceivedExchangeCancellation;
+      if (((Action<GKPlayer, GKTurnBasedExchange, GKTurnBasedMatch>) ReceivedExchangeCancellation).Method.DeclaringType != subclassType) {
+        _player_receivedExchangeCancellation_forMatch__handler_ref = ReceivedExchangeCancellation;
         _player_receivedExchangeCancellation_forMatch__handler = _player_receivedExchangeCancellation_forMatch__handler_ref; methodsToSetHandlerFor.Add("player:receivedExchangeCancellation:forMatch:");
       }
-      if (((Delegate) (Action<GKPlayer, System.Object[], GKTurnBasedExchange, GKTurnBasedMatch>) ReceivedExchangeReplies).Method.DeclaringType != subclassType) {
-        _player_receivedExchangeReplies_forCompletedExchange_forMatch__handler_ref = (Action<GKPlayer, System.Object[], GKTurnBasedExchange, GKTurnBasedMatch>) ReceivedExchangeReplies;
+      if (((Action<GKPlayer, System.Object[], GKTurnBasedExchange, GKTurnBasedMatch>) ReceivedExchangeReplies).Method.DeclaringType != subclassType) {
+        _player_receivedExchangeReplies_forCompletedExchange_forMatch__handler_ref = ReceivedExchangeReplies;
         _player_receivedExchangeReplies_forCompletedExchange_forMatch__handler = _player_receivedExchangeReplies_forCompletedExchange_forMatch__handler_ref; methodsToSetHandlerFor.Add("player:receivedExchangeReplies:forCompletedExchange:forMatch:");
       }
-      if (((Delegate) (Action<GKPlayer, GKTurnBasedMatch>) Ended).Method.DeclaringType != subclassType) {
-        _player_matchEnded__handler_ref = (Action<GKPlayer, GKTurnBasedMatch>) Ended;
+      if (((Action<GKPlayer, GKTurnBasedMatch>) Ended).Method.DeclaringType != subclassType) {
+        _player_matchEnded__handler_ref = Ended;
         _player_matchEnded__handler = _player_matchEnded__handler_ref; methodsToSetHandlerFor.Add("player:matchEnded:");
       }
-      if (((Delegate) (Action<GKPlayer, GKTurnBasedExchange, GKTurnBasedMatch>) ReceivedExchangeRequest).Method.DeclaringType != subclassType) {
-        _player_receivedExchangeRequest_forMatch__handler_ref = (Action<GKPlayer, GKTurnBasedExchange, GKTurnBasedMatch>) ReceivedExchangeRequest;
+      if (((Action<GKPlayer, GKTurnBasedExchange, GKTurnBasedMatch>) ReceivedExchangeRequest).Method.DeclaringType != subclassType) {
+        _player_receivedExchangeRequest_forMatch__handler_ref = ReceivedExchangeRequest;
         _player_receivedExchangeRequest_forMatch__handler = _player_receivedExchangeRequest_forMatch__handler_ref; methodsToSetHandlerFor.Add("player:receivedExchangeRequest:forMatch:");
       }
-      if (((Delegate) (Action<GKPlayer, GKTurnBasedMatch, System.Boolean>) ReceivedTurnEvent).Method.DeclaringType != subclassType) {
-        _player_receivedTurnEventForMatch_didBecomeActive__handler_ref = (Action<GKPlayer, GKTurnBasedMatch, System.Boolean>) ReceivedTurnEvent;
+      if (((Action<GKPlayer, GKTurnBasedMatch, System.Boolean>) ReceivedTurnEvent).Method.DeclaringType != subclassType) {
+        _player_receivedTurnEventForMatch_didBecomeActive__handler_ref = ReceivedTurnEvent;
         _player_receivedTurnEventForMatch_didBecomeActive__handler = _player_receivedTurnEventForMatch_didBecomeActive__handler_ref; methodsToSetHandlerFor.Add("player:receivedTurnEventForMatch:didBecomeActive:");
       }
-      if (((Delegate) (Action<GKPlayer, GKChallenge>) DidReceive).Method.DeclaringType != subclassType) {
-        _player_didReceiveChallenge__handler_ref = (Action<GKPlayer, GKChallenge>) DidReceive;
+      if (((Action<GKPlayer, GKChallenge>) DidReceive).Method.DeclaringType != subclassType) {
+        _player_didReceiveChallenge__handler_ref = DidReceive;
         _player_didReceiveChallenge__handler = _player_didReceiveChallenge__handler_ref; methodsToSetHandlerFor.Add("player:didReceiveChallenge:");
       }
-      if (((Delegate) (Action<GKPlayer, GKChallenge>) WantsToPlay).Method.DeclaringType != subclassType) {
-        _player_wantsToPlayChallenge__handler_ref = (Action<GKPlayer, GKChallenge>) WantsToPlay;
+      if (((Action<GKPlayer, GKChallenge>) WantsToPlay).Method.DeclaringType != subclassType) {
+        _player_wantsToPlayChallenge__handler_ref = WantsToPlay;
         _player_wantsToPlayChallenge__handler = _player_wantsToPlayChallenge__handler_ref; methodsToSetHandlerFor.Add("player:wantsToPlayChallenge:");
       }
-      if (((Delegate) (Action<GKPlayer, GKChallenge, GKPlayer>) DidComplete).Method.DeclaringType != subclassType) {
-        _player_didCompleteChallenge_issuedByFriend__handler_ref = (Action<GKPlayer, GKChallenge, GKPlayer>) DidComplete;
+      if (((Action<GKPlayer, GKChallenge, GKPlayer>) DidComplete).Method.DeclaringType != subclassType) {
+        _player_didCompleteChallenge_issuedByFriend__handler_ref = DidComplete;
         _player_didCompleteChallenge_issuedByFriend__handler = _player_didCompleteChallenge_issuedByFriend__handler_ref; methodsToSetHandlerFor.Add("player:didCompleteChallenge:issuedByFriend:");
       }
-      if (((Delegate) (Action<GKPlayer, GKChallenge, GKPlayer>) IssuedChallengeWasCompleted).Method.DeclaringType != subclassType) {
-        _player_issuedChallengeWasCompleted_byFriend__handler_ref = (Action<GKPlayer, GKChallenge, GKPlayer>) IssuedChallengeWasCompleted;
+      if (((Action<GKPlayer, GKChallenge, GKPlayer>) IssuedChallengeWasCompleted).Method.DeclaringType != subclassType) {
+        _player_issuedChallengeWasCompleted_byFriend__handler_ref = IssuedChallengeWasCompleted;
         _player_issuedChallengeWasCompleted_byFriend__handler = _player_issuedChallengeWasCompleted_byFriend__handler_ref; methodsToSetHandlerFor.Add("player:issuedChallengeWasCompleted:byFriend:");
       }
-      if (((Delegate) (Action<GKPlayer, GKInvite>) DidAccept).Method.DeclaringType != subclassType) {
-        _player_didAcceptInvite__handler_ref = (Action<GKPlayer, GKInvite>) DidAccept;
+      if (((Action<GKPlayer, GKInvite>) DidAccept).Method.DeclaringType != subclassType) {
+        _player_didAcceptInvite__handler_ref = DidAccept;
         _player_didAcceptInvite__handler = _player_didAcceptInvite__handler_ref; methodsToSetHandlerFor.Add("player:didAcceptInvite:");
       }
       if (methodsToSetHandlerFor.Count > 0) {

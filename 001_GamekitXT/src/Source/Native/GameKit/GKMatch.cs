@@ -154,7 +154,7 @@ public class GKMatch : NSObject {
 			return _ObjectCache._Create(typeof(GKMatchDelegate), uuid) as GKMatchDelegate;
 		}
 		set {
-			UP_GKMatch_set_delegate(Uuid, value == null ? "" : ((_IosBaseClass)value).Uuid);
+			UP_GKMatch_set_delegate(Uuid, value == null ? "" : value.Uuid);
 		}
 	}
 	public virtual uint expectedPlayerCount {

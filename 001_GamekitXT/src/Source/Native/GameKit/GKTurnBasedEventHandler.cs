@@ -113,7 +113,7 @@ namespace TELREVIK.iOS.Native.GameKit
 			}
 			set
 			{
-				UP_GKTurnBasedEventHandler_set_delegate(Uuid, value == null ? "" : (value as _IosBaseClass).Uuid);
+				UP_GKTurnBasedEventHandler_set_delegate(Uuid, value == null ? "" : value.Uuid);
 			}
 		}
 #endregion Properties

@@ -107,7 +107,7 @@ namespace TELREVIK.iOS.Native.GameKit
 		{
 			var _callback = _callbackGeneric as Action<string, GKVoiceChatPlayerState>;
 			string playerID = args["playerID"] as string;
-			GKVoiceChatPlayerState state = (GKVoiceChatPlayerState)Enum.ToObject(typeof(GKVoiceChatPlayerState), (object)args["state"]);
+			GKVoiceChatPlayerState state = (GKVoiceChatPlayerState)Enum.ToObject(typeof(GKVoiceChatPlayerState), args["state"]);
 			_callback(playerID, state);
 			return null;
 		}

@@ -98,7 +98,7 @@ namespace TELREVIK.iOS.Native.GameKit {
                 return _ObjectCache._Create(typeof(GKVoiceChatClient), ret0) as GKVoiceChatClient;
             }
             set {
-                UP_GKVoiceChatService_set_client(Uuid, value == null ? "" : ((_IosBaseClass)value).Uuid);
+                UP_GKVoiceChatService_set_client(Uuid, value == null ? "" : value.Uuid);
             }
         }
         
@@ -131,7 +131,7 @@ namespace TELREVIK.iOS.Native.GameKit {
         }
         
         public virtual bool AcceptCallID(int callID, NSError error) {
-            var ret0 = UP_GKVoiceChatService_acceptCallID_error_(Uuid, callID, error == null ? "" : ((_IosBaseClass)error).Uuid);
+            var ret0 = UP_GKVoiceChatService_acceptCallID_error_(Uuid, callID, error == null ? "" : error.Uuid);
             return ret0;
         }
         
@@ -140,15 +140,15 @@ namespace TELREVIK.iOS.Native.GameKit {
         }
         
         public virtual void ReceivedData(NSData arbitraryData, string participantID) {
-            UP_GKVoiceChatService_receivedData_fromParticipantID_(Uuid, arbitraryData == null ? "" : ((_IosBaseClass)arbitraryData).Uuid, participantID);
+            UP_GKVoiceChatService_receivedData_fromParticipantID_(Uuid, arbitraryData == null ? "" : arbitraryData.Uuid, participantID);
         }
         
         public virtual void ReceivedRealTimeData(NSData audio, string participantID) {
-            UP_GKVoiceChatService_receivedRealTimeData_fromParticipantID_(Uuid, audio == null ? "" : ((_IosBaseClass)audio).Uuid, participantID);
+            UP_GKVoiceChatService_receivedRealTimeData_fromParticipantID_(Uuid, audio == null ? "" : audio.Uuid, participantID);
         }
         
         public virtual bool StartVoiceChat(string participantID, NSError error) {
-            var ret0 = UP_GKVoiceChatService_startVoiceChatWithParticipantID_error_(Uuid, participantID, error == null ? "" : ((_IosBaseClass)error).Uuid);
+            var ret0 = UP_GKVoiceChatService_startVoiceChatWithParticipantID_error_(Uuid, participantID, error == null ? "" : error.Uuid);
             return ret0;
         }
         
