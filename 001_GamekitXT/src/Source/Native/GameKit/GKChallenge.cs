@@ -76,36 +76,31 @@ namespace TELREVIK.iOS.Native.GameKit {
 
 		public virtual DateTime completionDate {
 			get {
-				var _result = new DateTime ((long)(UP_GKChallenge_get_completionDate (this.Uuid) * TimeSpan.TicksPerSecond), DateTimeKind.Utc);
-				return _result;
+				return new DateTime ((long)(UP_GKChallenge_get_completionDate (this.Uuid) * TimeSpan.TicksPerSecond), DateTimeKind.Utc);
 			}
 		}
 
 		public virtual DateTime issueDate {
 			get {
-				var _result = new DateTime ((long)(UP_GKChallenge_get_issueDate (this.Uuid) * TimeSpan.TicksPerSecond), DateTimeKind.Utc);
-				return _result;
+				return new DateTime ((long)(UP_GKChallenge_get_issueDate (this.Uuid) * TimeSpan.TicksPerSecond), DateTimeKind.Utc);
 			}
 		}
 
 		public virtual String issuingPlayerID {
 			get {
-				String _result = UP_GKChallenge_get_issuingPlayerID (this.Uuid);
-				return _result;
+				return UP_GKChallenge_get_issuingPlayerID (this.Uuid);
 			}
 		}
 
 		public virtual String message {
 			get {
-				String _result = UP_GKChallenge_get_message (this.Uuid);
-				return _result;
+				return UP_GKChallenge_get_message (this.Uuid);
 			}
 		}
 
 		public virtual String receivingPlayerID {
 			get {
-				String _result = UP_GKChallenge_get_receivingPlayerID (this.Uuid);
-				return _result;
+				return UP_GKChallenge_get_receivingPlayerID (this.Uuid);
 			}
 		}
 

@@ -166,8 +166,7 @@ namespace TELREVIK.iOS.Native.GameKit {
 			Func<GKChallenge, Boolean> _callback = _callbackGeneric as Func<GKChallenge, Boolean>;
 			GKChallenge challenge = _ObjectCache._Create (typeof(GKChallenge), args ["challenge"] as String) as GKChallenge;
 			var _result = _callback (challenge);
-			var _result__ = _Serializer._Serialize (_result);
-			return _result__;
+			return _Serializer._Serialize (_result);
 		}
 
 		Func<GKChallenge, Boolean> _shouldShowBannerForLocallyReceivedChallenge__handler {
@@ -179,8 +178,7 @@ namespace TELREVIK.iOS.Native.GameKit {
 			Func<GKChallenge, Boolean> _callback = _callbackGeneric as Func<GKChallenge, Boolean>;
 			GKChallenge challenge = _ObjectCache._Create (typeof(GKChallenge), args ["challenge"] as String) as GKChallenge;
 			var _result = _callback (challenge);
-			var _result__ = _Serializer._Serialize (_result);
-			return _result__;
+			return _Serializer._Serialize (_result);
 		}
 
 		Func<GKChallenge, Boolean> _shouldShowBannerForRemotelyCompletedChallenge__handler {
@@ -192,8 +190,7 @@ namespace TELREVIK.iOS.Native.GameKit {
 			Func<GKChallenge, Boolean> _callback = _callbackGeneric as Func<GKChallenge, Boolean>;
 			GKChallenge challenge = _ObjectCache._Create (typeof(GKChallenge), args ["challenge"] as String) as GKChallenge;
 			var _result = _callback (challenge);
-			var _result__ = _Serializer._Serialize (_result);
-			return _result__;
+			return _Serializer._Serialize (_result);
 		}
 	}
 }

@@ -107,8 +107,7 @@ namespace TELREVIK.iOS.Native.GameKit
 		public virtual GKFriendRequestComposeViewControllerDelegate composeViewDelegate {
 			get {
 				string cache_uuid = UP_GKFriendRequestComposeViewController_get_composeViewDelegate (Uuid);
-				GKFriendRequestComposeViewControllerDelegate val = _ObjectCache._Create (typeof(GKFriendRequestComposeViewControllerDelegate), cache_uuid) as GKFriendRequestComposeViewControllerDelegate;
-				return val;
+				return _ObjectCache._Create (typeof(GKFriendRequestComposeViewControllerDelegate), cache_uuid) as GKFriendRequestComposeViewControllerDelegate;
 			}
 			set {
 				UP_GKFriendRequestComposeViewController_set_composeViewDelegate (Uuid, value == null ? "" : value.Uuid);

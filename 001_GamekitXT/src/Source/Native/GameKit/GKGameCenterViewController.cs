@@ -110,8 +110,7 @@ namespace TELREVIK.iOS.Native.GameKit
 		public virtual GKGameCenterControllerDelegate gameCenterDelegate {
 			get {
 				string cache_uuid = UP_GKGameCenterViewController_get_gameCenterDelegate (Uuid);
-				GKGameCenterControllerDelegate val = _ObjectCache._Create (typeof(GKGameCenterControllerDelegate), cache_uuid) as GKGameCenterControllerDelegate;
-				return val;
+				return _ObjectCache._Create (typeof(GKGameCenterControllerDelegate), cache_uuid) as GKGameCenterControllerDelegate;
 			}
 			set {
 				UP_GKGameCenterViewController_set_gameCenterDelegate (Uuid, value == null ? "" : value.Uuid);

@@ -159,8 +159,7 @@ public class GKMatch : NSObject {
 	}
 	public virtual uint expectedPlayerCount {
 		get {
-			var returnValue = UP_GKMatch_get_expectedPlayerCount(Uuid);
-			return returnValue;
+			return UP_GKMatch_get_expectedPlayerCount(Uuid);
 		}
 	}
 	public virtual object[] playerIDs {
@@ -193,12 +192,10 @@ public class GKMatch : NSObject {
 		return null;
 	}
 	public virtual bool SendData(NSData data, object[] playerIDs, GKMatchSendDataMode mode, NSError error) {
-		var returnValue = UP_GKMatch_sendData_toPlayers_withDataMode_error_(Uuid, data == null ? "" : data.Uuid, _Serializer._Serialize(playerIDs), (int)mode, error == null ? "" : error.Uuid);
-		return returnValue;
+		return UP_GKMatch_sendData_toPlayers_withDataMode_error_(Uuid, data == null ? "" : data.Uuid, _Serializer._Serialize(playerIDs), (int)mode, error == null ? "" : error.Uuid);
 	}
 	public virtual bool SendDataToAllPlayers(NSData data, GKMatchSendDataMode mode, NSError error) {
-		var returnValue = UP_GKMatch_sendDataToAllPlayers_withDataMode_error_(Uuid, data == null ? "" : data.Uuid, (int)mode, error == null ? "" : error.Uuid);
-		return returnValue;
+		return UP_GKMatch_sendDataToAllPlayers_withDataMode_error_(Uuid, data == null ? "" : data.Uuid, (int)mode, error == null ? "" : error.Uuid);
 	}
 	public virtual GKVoiceChat VoiceChat(string name) {
 		var uuid = UP_GKMatch_voiceChatWithName_(Uuid, name);

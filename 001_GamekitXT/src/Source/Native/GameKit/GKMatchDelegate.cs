@@ -94,8 +94,7 @@ public abstract class GKMatchDelegate : _IosBaseDelegate {
 		var _callback = _callbackGeneric as Func<GKMatch, string, bool>;
 		var match = _ObjectCache._Create(typeof(GKMatch), args["match"] as String) as GKMatch;
 		var playerID = args["playerID"] as String;
-		var returnValue = _Serializer._Serialize(_callback(match, playerID));
-		return returnValue;
+		return _Serializer._Serialize(_callback(match, playerID));
 	}
 }
 }

@@ -77,13 +77,11 @@ public class GKMatchRequest : NSObject {
 		get { return InstancesRespondToSelector("init"); }
 	}
 	public static uint MaxPlayersAllowed(GKMatchType matchType) {
-		var returnValue = UP_GKMatchRequest_maxPlayersAllowedForMatchOfType_((uint)matchType);
-		return returnValue;
+		return UP_GKMatchRequest_maxPlayersAllowedForMatchOfType_((uint)matchType);
 	}
 	public virtual uint defaultNumberOfPlayers {
 		get {
-			var returnValue = UP_GKMatchRequest_get_defaultNumberOfPlayers(Uuid);
-			return returnValue;
+			return UP_GKMatchRequest_get_defaultNumberOfPlayers(Uuid);
 		}
 		set {
 			UP_GKMatchRequest_set_defaultNumberOfPlayers(Uuid, value);
@@ -101,8 +99,7 @@ public class GKMatchRequest : NSObject {
 	}
 	public virtual string inviteMessage {
 		get {
-			var returnValue = UP_GKMatchRequest_get_inviteMessage(Uuid);
-			return returnValue;
+			return UP_GKMatchRequest_get_inviteMessage(Uuid);
 		}
 		set {
 			UP_GKMatchRequest_set_inviteMessage(Uuid, value);
@@ -110,8 +107,7 @@ public class GKMatchRequest : NSObject {
 	}
 	public virtual uint maxPlayers {
 		get {
-			var returnValue = UP_GKMatchRequest_get_maxPlayers(Uuid);
-			return returnValue;
+			return UP_GKMatchRequest_get_maxPlayers(Uuid);
 		}
 		set {
 			UP_GKMatchRequest_set_maxPlayers(Uuid, value);
@@ -119,8 +115,7 @@ public class GKMatchRequest : NSObject {
 	}
 	public virtual uint minPlayers {
 		get {
-			var returnValue = UP_GKMatchRequest_get_minPlayers(Uuid);
-			return returnValue;
+			return UP_GKMatchRequest_get_minPlayers(Uuid);
 		}
 		set {
 			UP_GKMatchRequest_set_minPlayers(Uuid, value);
@@ -128,8 +123,7 @@ public class GKMatchRequest : NSObject {
 	}
 	public virtual uint playerAttributes {
 		get {
-			var returnValue = UP_GKMatchRequest_get_playerAttributes(Uuid);
-			return returnValue;
+			return UP_GKMatchRequest_get_playerAttributes(Uuid);
 		}
 		set {
 			UP_GKMatchRequest_set_playerAttributes(Uuid, value);
@@ -137,8 +131,7 @@ public class GKMatchRequest : NSObject {
 	}
 	public virtual uint playerGroup {
 		get {
-			var returnValue = UP_GKMatchRequest_get_playerGroup(Uuid);
-			return returnValue;
+			return UP_GKMatchRequest_get_playerGroup(Uuid);
 		}
 		set {
 			UP_GKMatchRequest_set_playerGroup(Uuid, value);

@@ -80,8 +80,7 @@ namespace TELREVIK.iOS.Native.GameKit {
 			var cb = _callbackGeneric as System.Func<GKPeerPickerController,GKPeerPickerConnectionType,GKSession>;
 			var picker = _ObjectCache._Create(typeof(GKPeerPickerController), args["picker"] as string) as GKPeerPickerController;
 			var type = (GKPeerPickerConnectionType)Enum.ToObject(typeof(GKPeerPickerConnectionType), args["type"]);
-			string rval = _Serializer._Serialize(cb(picker, type));
-			return rval;
+			return _Serializer._Serialize(cb(picker, type));
 		}
 
 		[DllImport("__Internal", EntryPoint="UP_GKPeerPickerControllerDelegate_set__peerPickerControllerDidCancel__handler")]

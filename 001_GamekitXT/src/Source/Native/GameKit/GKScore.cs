@@ -180,8 +180,7 @@ namespace TELREVIK.iOS.Native.GameKit
 			get
 			{
 				double seconds = UP_GKScore_get_date(Uuid);
-				DateTime val = new DateTime((long)(seconds * TimeSpan.TicksPerSecond), DateTimeKind.Utc);
-				return val;
+				return new DateTime((long)(seconds * TimeSpan.TicksPerSecond), DateTimeKind.Utc);
 			}
 		}
 		

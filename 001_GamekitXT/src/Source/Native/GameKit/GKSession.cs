@@ -405,8 +405,7 @@ namespace TELREVIK.iOS.Native.GameKit
 		///</summary>
 		public virtual bool SendData(TELREVIK.iOS.Native.Foundation.NSData data, object[] peers, GKSendDataMode mode, TELREVIK.iOS.Native.Foundation.NSError error)
 		{
-			bool _retVal = UP_GKSession_sendData_toPeers_withDataMode_error_(Uuid, data == null ? "" : data.Uuid, _Serializer._Serialize(peers), (int)mode, error == null ? "" : error.Uuid);
-			return _retVal;
+			return UP_GKSession_sendData_toPeers_withDataMode_error_(Uuid, data == null ? "" : data.Uuid, _Serializer._Serialize(peers), (int)mode, error == null ? "" : error.Uuid);
 		} //end SendData
 
 		///<summary>

@@ -220,9 +220,7 @@ namespace TELREVIK.iOS.Native.GameKit
         {
             get
             {
-                DateTime ret;
-                ret = new DateTime((long)(UP_GKTurnBasedMatch_get_creationDate(Uuid) * 1e7), DateTimeKind.Utc);
-                return ret;
+                return new DateTime((long)(UP_GKTurnBasedMatch_get_creationDate(Uuid) * 1e7), DateTimeKind.Utc);
             }
         }
 
@@ -308,8 +306,7 @@ namespace TELREVIK.iOS.Native.GameKit
         {
             get
             {
-                int ret;
-                ret = UP_GKTurnBasedMatch_get_status(Uuid);
+                int ret = UP_GKTurnBasedMatch_get_status(Uuid);
                 return (GKTurnBasedMatchStatus)ret;
             }
         }

@@ -57,8 +57,7 @@ namespace TELREVIK.iOS.Native.GameKit
 
 		public virtual DateTime lastTurnDate {
 			get {
-				var time = new DateTime((long)(UP_GKTurnBasedParticipant_get_lastTurnDate(Uuid) * 10000000), DateTimeKind.Utc);
-				return time;
+				return new DateTime((long)(UP_GKTurnBasedParticipant_get_lastTurnDate(Uuid) * 10000000), DateTimeKind.Utc);
 			}
 		}
 
@@ -88,8 +87,7 @@ namespace TELREVIK.iOS.Native.GameKit
 
 		public virtual DateTime timeoutDate {
 			get {
-				var time = new DateTime((long)(UP_GKTurnBasedParticipant_get_timeoutDate(Uuid) * 10000000), DateTimeKind.Utc);
-				return time;
+				return new DateTime((long)(UP_GKTurnBasedParticipant_get_timeoutDate(Uuid) * 10000000), DateTimeKind.Utc);
 			}
 		}
 	}

@@ -100,8 +100,7 @@ namespace TELREVIK.iOS.Native.GameKit {
         
         private static object _set__participantID_handler_value_callback(Delegate _callbackGeneric, Dictionary<string, object> args) {
             var _callback = _callbackGeneric as Func<string>;
-            var _value = _Serializer._Serialize(_callback());
-            return _value;
+            return _Serializer._Serialize(_callback());
         }
         private Action<GKVoiceChatService, string, NSError> _voiceChatService_didNotStartWithParticipantID_error__handler {
             set { UP_GKVoiceChatClient_set__voiceChatService_didNotStartWithParticipantID_error__handler(Uuid, value == null ? "" : _CallbackCache._Add(_set__voiceChatService_didNotStartWithParticipantID_error__handler_value_callback, value, this)); }

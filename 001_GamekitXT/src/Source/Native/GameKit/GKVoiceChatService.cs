@@ -131,8 +131,7 @@ namespace TELREVIK.iOS.Native.GameKit {
         }
         
         public virtual bool AcceptCallID(int callID, NSError error) {
-            var ret0 = UP_GKVoiceChatService_acceptCallID_error_(Uuid, callID, error == null ? "" : error.Uuid);
-            return ret0;
+            return UP_GKVoiceChatService_acceptCallID_error_(Uuid, callID, error == null ? "" : error.Uuid);
         }
         
         public virtual void DenyCallID(int callID) {
@@ -148,8 +147,7 @@ namespace TELREVIK.iOS.Native.GameKit {
         }
         
         public virtual bool StartVoiceChat(string participantID, NSError error) {
-            var ret0 = UP_GKVoiceChatService_startVoiceChatWithParticipantID_error_(Uuid, participantID, error == null ? "" : error.Uuid);
-            return ret0;
+            return UP_GKVoiceChatService_startVoiceChatWithParticipantID_error_(Uuid, participantID, error == null ? "" : error.Uuid);
         }
         
         public virtual void StopVoiceChat(string participantID) {
