@@ -220,7 +220,7 @@ namespace TELREVIK.iOS.Native.GameKit
         {
             get
             {
-                return new DateTime((long)(UP_GKTurnBasedMatch_get_creationDate(Uuid) * 1e7), DateTimeKind.Utc);
+                return new DateTime((long)(UP_GKTurnBasedMatch_get_creationDate(Uuid) * TimeSpan.TicksPerSecond), DateTimeKind.Utc);
             }
         }
 

@@ -57,7 +57,7 @@ namespace TELREVIK.iOS.Native.GameKit
 
 		public virtual DateTime lastTurnDate {
 			get {
-				return new DateTime((long)(UP_GKTurnBasedParticipant_get_lastTurnDate(Uuid) * 10000000), DateTimeKind.Utc);
+				return new DateTime((long)(UP_GKTurnBasedParticipant_get_lastTurnDate(Uuid) * TimeSpan.TicksPerSecond), DateTimeKind.Utc);
 			}
 		}
 
@@ -87,7 +87,7 @@ namespace TELREVIK.iOS.Native.GameKit
 
 		public virtual DateTime timeoutDate {
 			get {
-				return new DateTime((long)(UP_GKTurnBasedParticipant_get_timeoutDate(Uuid) * 10000000), DateTimeKind.Utc);
+				return new DateTime((long)(UP_GKTurnBasedParticipant_get_timeoutDate(Uuid) * TimeSpan.TicksPerSecond), DateTimeKind.Utc);
 			}
 		}
 	}
