@@ -19,26 +19,26 @@ public abstract class GKMatchDelegate : _IosBaseDelegate {
 	protected override void _InitImplementedMethods() {
 		base._InitImplementedMethods();
 		var type = typeof(GKMatchDelegate);
-		var e = new List<string>();
+		var optionals = new List<string>();
 		if(new Action<GKMatch, NSError>(DidFail).Method.DeclaringType != type) {
 			_match_didFailWithError__handler_ref = DidFail;
 			_match_didFailWithError__handler = _match_didFailWithError__handler_ref;
-			e.Add("match:didFailWithError:");
+			optionals.Add("match:didFailWithError:");
 		}
 		_match_didReceiveData_fromPlayer__handler_ref = DidReceive;
 		_match_didReceiveData_fromPlayer__handler = _match_didReceiveData_fromPlayer__handler_ref;
 		if(new Action<GKMatch, string, GKPlayerConnectionState>(PlayerDidChangeState).Method.DeclaringType != type) {
 			_match_player_didChangeState__handler_ref = PlayerDidChangeState;
 			_match_player_didChangeState__handler = _match_player_didChangeState__handler_ref;
-			e.Add("match:player:didChangeState:");
+			optionals.Add("match:player:didChangeState:");
 		}
 		if(new Func<GKMatch, string, bool>(ShouldReinvitePlayer).Method.DeclaringType != type) {
 			_match_shouldReinvitePlayer__handler_ref = ShouldReinvitePlayer;
 			_match_shouldReinvitePlayer__handler = _match_shouldReinvitePlayer__handler_ref;
-			e.Add("match:shouldReinvitePlayer:");
+			optionals.Add("match:shouldReinvitePlayer:");
 		}
-		if(e.Count > 0) {
-			UP_ProtocolBase_add_optionals(Uuid, _Serializer._Serialize(e));
+		if(optionals.Count > 0) {
+			UP_ProtocolBase_add_optionals(Uuid, _Serializer._Serialize(optionals));
 		}
 	}
 	public virtual void DidFail(GKMatch match, NSError error) {}

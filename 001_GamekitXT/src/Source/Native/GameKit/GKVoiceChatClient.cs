@@ -38,34 +38,34 @@ namespace TELREVIK.iOS.Native.GameKit {
         protected override void _InitImplementedMethods() {
             base._InitImplementedMethods();
 
-            var iterClass = typeof(GKVoiceChatClient);
+            var baseType = typeof(GKVoiceChatClient);
             var optionals = new List<string>();
 
             _participantID_handler_ref = ParticipantID;
             _participantID_handler = _participantID_handler_ref;
-            if (new Action<GKVoiceChatService, string, NSError>(DidNotStart).Method.DeclaringType != iterClass) {
+            if (new Action<GKVoiceChatService, string, NSError>(DidNotStart).Method.DeclaringType != baseType) {
                 _voiceChatService_didNotStartWithParticipantID_error__handler_ref = DidNotStart;
                 _voiceChatService_didNotStartWithParticipantID_error__handler = _voiceChatService_didNotStartWithParticipantID_error__handler_ref;
                 optionals.Add("voiceChatService:didNotStartWithParticipantID:error:");
             }
-            if (new Action<GKVoiceChatService, string, int>(DidReceiveInvitation).Method.DeclaringType != iterClass) {
+            if (new Action<GKVoiceChatService, string, int>(DidReceiveInvitation).Method.DeclaringType != baseType) {
                 _voiceChatService_didReceiveInvitationFromParticipantID_callID__handler_ref = DidReceiveInvitation;
                 _voiceChatService_didReceiveInvitationFromParticipantID_callID__handler = _voiceChatService_didReceiveInvitationFromParticipantID_callID__handler_ref;
                 optionals.Add("voiceChatService:didReceiveInvitationFromParticipantID:callID:");
             }
-            if (new Action<GKVoiceChatService, string>(DidStart).Method.DeclaringType != iterClass) {
+            if (new Action<GKVoiceChatService, string>(DidStart).Method.DeclaringType != baseType) {
                 _voiceChatService_didStartWithParticipantID__handler_ref = DidStart;
                 _voiceChatService_didStartWithParticipantID__handler = _voiceChatService_didStartWithParticipantID__handler_ref;
                 optionals.Add("voiceChatService:didStartWithParticipantID:");
             }
-            if (new Action<GKVoiceChatService, string, NSError>(DidStop).Method.DeclaringType != iterClass) {
+            if (new Action<GKVoiceChatService, string, NSError>(DidStop).Method.DeclaringType != baseType) {
                 _voiceChatService_didStopWithParticipantID_error__handler_ref = DidStop;
                 _voiceChatService_didStopWithParticipantID_error__handler = _voiceChatService_didStopWithParticipantID_error__handler_ref;
                 optionals.Add("voiceChatService:didStopWithParticipantID:error:");
             }
             _voiceChatService_sendData_toParticipantID__handler_ref = Send;
             _voiceChatService_sendData_toParticipantID__handler = _voiceChatService_sendData_toParticipantID__handler_ref;
-            if (new Action<GKVoiceChatService, NSData, string>(SendRealTime).Method.DeclaringType != iterClass) {
+            if (new Action<GKVoiceChatService, NSData, string>(SendRealTime).Method.DeclaringType != baseType) {
                 _voiceChatService_sendRealTimeData_toParticipantID__handler_ref = SendRealTime;
                 _voiceChatService_sendRealTimeData_toParticipantID__handler = _voiceChatService_sendRealTimeData_toParticipantID__handler_ref;
                 optionals.Add("voiceChatService:sendRealTimeData:toParticipantID:");
