@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using UnitySerializer = TELREVIK.iOS.Native.Internals._Serializer;
 using TELREVIK.iOS.Native.Foundation;
 using TELREVIK.iOS.Native.Internals;
 using TELREVIK.iOS.Native.UIKit;
@@ -124,7 +123,7 @@ namespace TELREVIK.iOS.Native.GameKit
 
 		public static void ReportScores(object[] scores, Action<NSError> completionHandler)
 		{
-			UP_GKScore_reportScores_withCompletionHandler_(UnitySerializer._Serialize(scores),
+			UP_GKScore_reportScores_withCompletionHandler_(_Serializer._Serialize(scores),
 				completionHandler == null ? "" : _CallbackCache._Add(_reportScores_withCompletionHandler__completionHandler_callback, completionHandler, null));
 		}
 		
@@ -138,8 +137,8 @@ namespace TELREVIK.iOS.Native.GameKit
 		
 		public static void ReportScores(object[] scores, object[] challenges, Action<NSError> completionHandler)
 		{
-			UP_GKScore_reportScores_withEligibleChallenges_withCompletionHandler_(UnitySerializer._Serialize(scores)
-				, UnitySerializer._Serialize(challenges)
+			UP_GKScore_reportScores_withEligibleChallenges_withCompletionHandler_(_Serializer._Serialize(scores)
+				, _Serializer._Serialize(challenges)
 				, completionHandler == null ? "" : _CallbackCache._Add(_reportScores_withEligibleChallenges_withCompletionHandler__completionHandler_callback, completionHandler, null));
 		}
 		
@@ -246,7 +245,7 @@ namespace TELREVIK.iOS.Native.GameKit
 
 		public virtual UIViewController ChallengeComposeController(object[] playerIDs, string message, Action<UIViewController, bool, object[]> completionHandler)
 		{
-			var uuid = UP_GKScore_challengeComposeControllerWithPlayers_message_completionHandler_(Uuid, UnitySerializer._Serialize(playerIDs), message,
+			var uuid = UP_GKScore_challengeComposeControllerWithPlayers_message_completionHandler_(Uuid, _Serializer._Serialize(playerIDs), message,
 				completionHandler == null ? "" : _CallbackCache._Add(_challengeComposeControllerWithPlayers_message_completionHandler__completionHandler_callback, completionHandler, this));
 
 			return _ObjectCache._Create(typeof(UIViewController), uuid) as UIViewController;
@@ -257,14 +256,14 @@ namespace TELREVIK.iOS.Native.GameKit
 			var _callback = _callbackGeneric as Action<UIViewController, bool, object[]>;
 			var composeController = _ObjectCache._Create(typeof(UIViewController), args["composeController"] as string) as UIViewController;
 			var didIssueChallenge = (bool)Convert.ChangeType(args["didIssueChallenge"], typeof(bool));
-			var sentPlayerIDs = UnitySerializer._Deserialize(args["sentPlayerIDs"]) as object[];
+			var sentPlayerIDs = _Serializer._Deserialize(args["sentPlayerIDs"]) as object[];
 			_callback(composeController, didIssueChallenge, sentPlayerIDs);
 			return null;
 		}
 
 		public virtual void IssueChallengeToPlayers(object[] playerIDs, string message)
 		{
-			UP_GKScore_issueChallengeToPlayers_message_(Uuid, UnitySerializer._Serialize(playerIDs), message);
+			UP_GKScore_issueChallengeToPlayers_message_(Uuid, _Serializer._Serialize(playerIDs), message);
 		}
 
 		public virtual void ReportScore(Action<NSError> completionHandler)
@@ -339,7 +338,7 @@ namespace TELREVIK.iOS.Native.GameKit
 		private static object _loadReceivedChallengesWithCompletionHandler__completionHandler_callback(Delegate _callbackGeneric, Dictionary<string, object> args)
 		{
 			var _callback = _callbackGeneric as Action<object[], NSError>;
-			var challenges = UnitySerializer._Deserialize(args["challenges"]) as object[];
+			var challenges = _Serializer._Deserialize(args["challenges"]) as object[];
 			var error = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
 			_callback(challenges, error);
 			return null;
